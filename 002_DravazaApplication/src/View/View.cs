@@ -1,0 +1,4 @@
+namespace Dravaza.Application.View
+{
+    public delegate void ResizeBorderEventHandler(object sender, ResizeBorderEventArgs e);
+}

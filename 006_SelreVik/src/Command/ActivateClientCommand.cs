@@ -1,0 +1,15 @@
+namespace SelreVik.Command
+{
+    using System.Windows;
+    using System.Windows.Input;
+
+    /// <summary>
+    /// Routed command owned by Window; handlers are bound by the window.
+    /// </summary>
+    public class ActivateClientCommand : RoutedCommand
+    {
+        public ActivateClientCommand() : base("ActivateClient", typeof(Window))
+        {
+        }
+    }
+}

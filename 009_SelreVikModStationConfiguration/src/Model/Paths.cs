@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Factory = Dravaza.Factory;
+
+namespace SelreVik.ModStation.Configuration.Model
+{
+    /// <summary>
+    /// A list of normalized file paths per realm. The empty-string key holds the any-realm
+    /// fallback.
+    /// </summary>
+    public class Paths: ICloneable
+    {
+        public static readonly string AnyRealm = string.Empty; // Any realm
+
+        protected Dictionary<string, List<string>> Items = new Dictionary<string, List<string>>();
+
+        public List<string> this[string realm]
+        {
+            get 
+            {
+                List<string> result;
+                if(!Items.TryGetValue(realm ?? AnyRealm, out result))
+                {
+                    Items.TryGetValue(AnyRealm, out result);
+                }
+
+                return result;
+            }
+        }
+
+        public Dictionary<string, List<string>>.KeyCollection Keys
+        {
+            get { return Items.Keys; }
+        }
+
+        public Dictionary<string, List<string>>.ValueCollection Values
+        {
+            get { return Items.Values; }
+        }
+
+        /// <summary>
+        /// Add does not always append to the realm's own list.
+        /// </summary>
+        public void Add(string realm, string path)
+        {
+            // The lookup falls back to the any-realm list. A new realm-specific list is only
+            // created when neither the realm nor any-realm exists, so a path added for "EU" may
+            // land in the any-realm list.
+            var list = this[realm];
+            if(list == null)
+            {
+                list = new List<string>();
+                Items.Add(realm ?? AnyRealm, list);
+            }
+
+            // Paths are normalized on entry, so stored values are comparable as strings.
+            list.Add(Factory.Path.Normalize(path));
+        }
+
+        public int Count
+        {
+            get { return Values.Count; }
+        }
+
+        public bool Remove(string realm)
+        {
+            return Items.Remove(realm ?? string.Empty);
+        }
+
+        public object Clone()
+        {
+            return new Paths()
+            {
+                Items = this.Items.ToDictionary(item => item.Key, item => item.Value.ToList())
+            };
+        }
+    }
+}

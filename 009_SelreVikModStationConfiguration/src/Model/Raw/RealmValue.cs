@@ -1,0 +1,55 @@
+namespace SelreVik.ModStation.Configuration.Model.Raw
+{
+    using System;
+    using System.ComponentModel;
+    using System.Xml.Serialization;
+
+    /// <summary>
+    /// An XML text value tagged with an optional Realm attribute.
+    /// </summary>
+    public class RealmValue : ICloneable
+    {
+        [XmlAttribute]
+        [DefaultValue(null)]
+        public string Realm { get; set; }
+
+        [XmlText]
+        public string Value { get; set; }
+
+        public virtual object Clone()
+        {
+            return new Path
+            {
+                Realm = this.Realm,
+                Value = this.Value,
+            };
+        }
+
+        /// <summary>
+        /// Equality only holds against a Path instance, matching the type Clone produces.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            if (obj == null)
+            {
+                return false;
+            }
+
+            var path = obj as Path;
+            if (path == null)
+            {
+                return false;
+            }
+
+            return path.Realm == this.Realm
+                && path.Value == this.Value
+                ;
+        }
+
+        public override int GetHashCode()
+        {
+            // A null Realm or Value contributes int.MaxValue instead of throwing.
+            return (this.Realm?.GetHashCode() ?? int.MaxValue) ^ (this.Value?.GetHashCode() ?? int.MaxValue);
+        }
+    }
+}

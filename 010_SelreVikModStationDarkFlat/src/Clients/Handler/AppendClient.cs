@@ -1,0 +1,13 @@
+using System.Windows;
+using Dravaza.Control.Extension;
+using Dravaza.Extension;
+
+namespace SelreVik.ModStation.DarkFlat.Clients.Handler
+{
+	/// <summary>
+	/// Inherits all behaviour from Engine.Handler.Model.AppendClient unchanged.
+	/// </summary>
+	public class AppendClient : Engine.Handler.Model.AppendClient
+	{
+	}
+}

@@ -1,0 +1,4 @@
+namespace SelreVik.ModStation.DarkFlat.Modifications.Uninstall {
+  public partial class View {
+  }
+}
