@@ -11,7 +11,7 @@ namespace SelreVik.ModStation.Diagnosis.Languages
         /// </summary>
         private IEnumerable<Dravaza.Application.Model.Language> model;
         /// <summary>
-        /// Build runs on the view model before it becomes the DataContext.
+        /// The list Build returns, active language first, is kept and becomes the DataContext.
         /// </summary>
         private Dravaza.Application.ViewModel.Languages viewModel;
         //********************************************************************************************;
@@ -22,6 +22,6 @@ namespace SelreVik.ModStation.Diagnosis.Languages
         //********************************************************************************************;
         public IEnumerable<Dravaza.Application.Model.Language> Model { get => model; set { if (model != value) { model = value; ViewModel = Dravaza.Application.Factory.ViewModel.Languages.Generate(value); } } }
         //********************************************************************************************;
-        public Dravaza.Application.ViewModel.Languages ViewModel { get => viewModel; protected set { Dravaza.Application.Factory.ViewModel.Languages.Build(value); DataContext = viewModel = value; } }
+        public Dravaza.Application.ViewModel.Languages ViewModel { get => viewModel; protected set { DataContext = viewModel = Dravaza.Application.Factory.ViewModel.Languages.Build(value); } }
     }
 }

@@ -1,0 +1,10 @@
+namespace SelreVik.ModStation.Settings.Information
+{
+    public static class Context
+    {
+        /// <summary>
+        /// Set by the owner's factory from Factory.View; null until then.
+        /// </summary>
+        public static View View;
+    }
+}
