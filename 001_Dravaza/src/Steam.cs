@@ -57,7 +57,7 @@ namespace Dravaza
           {
             client = Storage.Steam.SelreVik.Load(SelreVik.Path);
           }
-          catch (Exception exception)
+          catch (System.Exception exception)
           {
             Logger.Log(exception);
 

@@ -26,7 +26,7 @@ namespace Dravaza.Model
           }
         }
       }
-      catch (Exception exception)
+      catch (System.Exception exception)
       {
         Logger.Log(exception);
       }

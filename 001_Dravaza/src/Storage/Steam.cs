@@ -16,6 +16,16 @@ namespace Dravaza.Storage
   {
     private static string path = null;
 
+    /// <summary>
+    /// Forgets every cached lookup.
+    /// </summary>
+    public static void Reset()
+    {
+      path = null;
+      Folders.Reset();
+      SelreVik.Reset();
+    }
+
     public static string Path
     {
       get
@@ -40,6 +50,11 @@ namespace Dravaza.Storage
       public const string PathKey = "LibraryFolders";
 
       private static string[] paths = null;
+
+      internal static void Reset()
+      {
+        paths = null;
+      }
 
       /// <summary>
       /// The main steamapps folder is always first; extra libraries are added only if their folder
@@ -86,6 +101,12 @@ namespace Dravaza.Storage
 
       private static string path = null;
 
+      internal static void Reset()
+      {
+        path = null;
+        ApplicationConfigurationFile.Reset();
+      }
+
       /// <summary>
       /// Empty string, not null, marks "not installed" so the manifest lookup runs only once.
       /// </summary>
@@ -117,6 +138,11 @@ namespace Dravaza.Storage
         public const string FileName = "appmanifest_552990.acf";
 
         private static string path = null;
+
+        internal static void Reset()
+        {
+          path = null;
+        }
 
         public static string Path
         {
