@@ -13,7 +13,9 @@ namespace SelreVik.Model
 
             CountNameAndSize,
 
-            Exclude
+            Exclude,
+
+            Omit = Exclude
         }
 
         /// <summary>

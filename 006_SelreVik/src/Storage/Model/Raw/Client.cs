@@ -12,15 +12,15 @@ namespace SelreVik.Storage.Model.Raw
         /// <summary>
         /// One serializer built once and reused for every load and save of a client file.
         /// </summary>
-        public static XmlSerializer Serializer = new XmlSerializer(typeof(SelreVik.Model.Raw.Client));
+        public static XmlSerializer Serializer = new XmlSerializer(typeof(global::SelreVik.Model.Raw.Client));
 
         /// <summary>
         /// Returns null when the path is empty, the file does not exist or the XML cannot be read;
         /// read failures are logged, not thrown.
         /// </summary>
-        public static SelreVik.Model.Raw.Client Deserialize(string path)
+        public static global::SelreVik.Model.Raw.Client Deserialize(string path)
         {
-            SelreVik.Model.Raw.Client model = null;
+            global::SelreVik.Model.Raw.Client model = null;
 
             if (!string.IsNullOrEmpty(path) && System.IO.File.Exists(path))
             {
@@ -28,10 +28,10 @@ namespace SelreVik.Storage.Model.Raw
                 {
                     using (Stream stream = new FileStream(path, FileMode.Open))
                     {
-                        model = (SelreVik.Model.Raw.Client)Serializer.Deserialize(stream);
+                        model = (global::SelreVik.Model.Raw.Client)Serializer.Deserialize(stream);
                     }
                 }
-                catch (Exception exception)
+                catch (System.Exception exception)
                 {
                     Logger.Log(new CannotLoadFile(path, exception));
                 }
@@ -44,7 +44,7 @@ namespace SelreVik.Storage.Model.Raw
         /// Does nothing for a null model or empty path; write failures are logged and the previous
         /// file may already be deleted by then.
         /// </summary>
-        public static void Serialize(SelreVik.Model.Raw.Client rawModel, string path)
+        public static void Serialize(global::SelreVik.Model.Raw.Client rawModel, string path)
         {
             if (rawModel != null && !string.IsNullOrEmpty(path))
             {
@@ -62,7 +62,7 @@ namespace SelreVik.Storage.Model.Raw
                         Serializer.Serialize(stream, rawModel, Namespace.Serializer);
                     }
                 }
-                catch (Exception exception)
+                catch (System.Exception exception)
                 {
                     Logger.Log(new CannotSaveFile(path, exception));
                 }

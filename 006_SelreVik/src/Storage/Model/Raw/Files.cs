@@ -30,7 +30,7 @@ namespace SelreVik.Storage.Model.Raw
                     result.Add(new File { Name = name, Size = fileInfo.Length });
                 }
             }
-            catch (Exception exception)
+            catch (System.Exception exception)
             {
                 Logger.Log(new System.Exception(path, exception));
             }
