@@ -205,10 +205,9 @@ namespace SelreVik.ModStation.Patch
             {
                 if (Attribute.IsUnique(patchElement))
                 {
-                    // Compares the first element after the first patch node, so the leading node
-                    // (often whitespace kept by PreserveWhitespace) is skipped; with no such
-                    // element node is null and DeepEquals never matches.
-                    var node = nodes.FirstOrDefault()?.ElementsAfterSelf()?.FirstOrDefault();
+                    // Compares the first element among the patch nodes, so leading whitespace
+                    // (kept by PreserveWhitespace) is skipped.
+                    var node = nodes.OfType<XElement>().FirstOrDefault();
 
                     foreach (var element in sourceElement.Elements())
                     {

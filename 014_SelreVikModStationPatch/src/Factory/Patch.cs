@@ -8,12 +8,13 @@ namespace SelreVik.ModStation.Patch.Factory
     public static class Patch
     {
         /// <summary>
-        /// Path is left unset, so errors from this patch carry a null path.
+        /// Path is the patch file's, so errors from this patch name it.
         /// </summary>
-        public static Model.Patch Generate(XElement root)
+        public static Model.Patch Generate(string path, XElement root)
         {
             return new Model.Patch()
             {
+                Path = path,
                 Root = root,
             };
         }

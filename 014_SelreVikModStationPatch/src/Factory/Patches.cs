@@ -22,7 +22,7 @@ namespace SelreVik.ModStation.Patch.Factory
             // Each XDocuments/XDocument element becomes one Patch, in document order.
             foreach (var element in Select(path, document))
             {
-                container.Add(Patch.Generate(element));
+                container.Add(Patch.Generate(path, element));
             }
 
             return container;
