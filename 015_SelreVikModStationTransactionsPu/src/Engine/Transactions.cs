@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using System.Linq;
+using System.Xml;
 using System.Xml.Linq;
 
 using SelreVik.ModStation.Patch.Model;
@@ -33,7 +34,7 @@ namespace SelreVik.ModStation.Transactions.Putty.Engine
                 var node = tree.Root.Element(TransactionsNodeName);
 
                 if(node == null)
-                    throw new Exception("Node 'Transactions' not found");
+                    throw new System.Exception("Node 'Transactions' not found");
 
                 var chain = new List<XElement>();
                 var id = 1;
@@ -69,15 +70,16 @@ namespace SelreVik.ModStation.Transactions.Putty.Engine
                     repeated.Add(normalized);
                 }
 
-                // What remains are files on disk that no log entry names. The log file itself is
-                // excluded.
+                // What remains are files on disk that no log entry names. The log file itself and
+                // its backup are excluded.
                 files.ExceptWith(repeated);
                 files.Remove(".Transactions");
+                files.Remove(".Transactions.backup");
 
                 Trace("Disk", modified);
                 Trace(".Transactions", files);
             }
-            catch(Exception exception)
+            catch(System.Exception exception)
             {
                 Logger.Trace(exception);
                 success = false;
@@ -102,6 +104,10 @@ namespace SelreVik.ModStation.Transactions.Putty.Engine
         public static void PuttyDateTime(XElement node)
         {
             var attribute = node.Attribute(DateTimeAttributeName);
+            var timestamp = XmlConvert.ToString(DateTime.UtcNow, XmlDateTimeSerializationMode.Utc);
+
+            if(attribute != null) attribute.Value = timestamp;
+            else node.Add(new XAttribute(DateTimeAttributeName, timestamp));
         }
 
         /// <summary>
