@@ -59,7 +59,7 @@ namespace Dravaza.Application.Model
                         Changed?.Invoke(this, this.value);
                     }
                 }
-                catch (Exception exception)
+                catch (System.Exception exception)
                 {
                     // A failing value or handler is logged and removed, so the queue keeps
                     // draining.
