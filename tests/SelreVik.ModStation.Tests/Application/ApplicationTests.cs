@@ -1,0 +1,86 @@
+using System;
+using System.IO;
+using Xunit;
+using Current = Dravaza.Application.Current;
+
+namespace SelreVik.ModStation.Tests.Application
+{
+    public class ApplicationTests : IDisposable
+    {
+        private const string Data = "ApplicationTests.tmp";
+
+        public ApplicationTests()
+        {
+            Directory.CreateDirectory(Data);
+            try
+            {
+                Current.Initialize(Guid.NewGuid(), new global::Dravaza.Application.Model.AssemblyInfo(typeof(ApplicationTests).Assembly), Data);
+            }
+            catch (System.Exception)
+            {
+                // The shell (main window, message box, handlers) needs WPF, which Mono has not.
+            }
+        }
+
+        public void Dispose()
+        {
+            global::Dravaza.Logging.Stream.Path = null;
+            Current.Upgrade.Version = null;
+            Directory.Delete(Data, true);
+        }
+
+        [Fact]
+        public void InitializeKeepsTheSettingsAndTheLogInTheDataFolder()
+        {
+            Assert.Equal(Data, Path.GetDirectoryName(Current.Configuration.Path));
+            Assert.Equal(".config", Path.GetExtension(Current.Configuration.Path));
+
+            global::Dravaza.Logger.Log("logged");
+            Assert.Equal(Data, Path.GetDirectoryName(global::Dravaza.Logging.Stream.Path));
+            Assert.Contains("logged", File.ReadAllText(global::Dravaza.Logging.Stream.Path));
+        }
+
+        [Fact]
+        public void AnUpgradeIsRequiredOnlyForANewerVersionThanTheRunningOne()
+        {
+            Assert.Equal(Path.GetFileName(typeof(ApplicationTests).Assembly.Location), Current.Executable.FileName);
+
+            Current.Upgrade.Version = "999.0.0.0";
+            Assert.True(Current.Upgrade.IsRequired);
+            Current.Upgrade.Version = Current.Executable.Version;
+            Assert.False(Current.Upgrade.IsRequired);
+            Current.Upgrade.Version = string.Empty;
+            Assert.False(Current.Upgrade.IsRequired);
+        }
+
+        [Fact]
+        public void NestedLocksRaiseOneContainerChangedAfterTheLast()
+        {
+            var notifier = new global::Dravaza.Application.ContainerChangedNotifier();
+            int raised = 0;
+            notifier.ContainerChanged += () => ++raised;
+
+            using (new global::Dravaza.Application.ContainerChangedLocker(notifier))
+            {
+                using (new global::Dravaza.Application.ContainerChangedLocker(notifier))
+                    notifier.NotifyContainerChanged();
+                notifier.NotifyContainerChanged();
+                Assert.Equal(0, raised);
+            }
+            Assert.Equal(1, raised);
+
+            using (new global::Dravaza.Application.ContainerChangedLocker(notifier)) { }
+            Assert.Equal(1, raised);
+            notifier.NotifyContainerChanged();
+            Assert.Equal(2, raised);
+        }
+
+        [Fact]
+        public void VolumesTakeTheLargestUnitOfAtLeastOne()
+        {
+            Assert.Equal("1023 B", global::Dravaza.Application.VolumeConverter.FromBytes(1023).ToString("0"));
+            Assert.Equal("3 MB", global::Dravaza.Application.VolumeConverter.FromBytes(3L << 20).ToString(0));
+            Assert.Equal("8 GB", global::Dravaza.Application.VolumeConverter.FromKiloBytes(8L << 20).ToString("0"));
+        }
+    }
+}
