@@ -2,8 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Collections.Generic;
 
-using Dravaza.Application.Extensions;
-
 using Dravaza.CAT.Model;
 using Dravaza.CAT.Command;
 

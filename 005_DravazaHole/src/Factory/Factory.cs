@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using GameCenter = Dravaza.Application.GameCenter;
+using GameCenter = Dravaza.GameCenter;
 
 namespace Dravaza.Hole.Factory {
    public static class Client {
