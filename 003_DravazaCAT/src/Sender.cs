@@ -80,7 +80,7 @@ namespace Dravaza.CAT
                 // 5. Done
                 isSucceded = true;
             }
-            catch (Exception ex)
+            catch (System.Exception ex)
             {
                 Logger.Log(ex);
             }

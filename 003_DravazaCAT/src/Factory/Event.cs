@@ -30,7 +30,7 @@ namespace Dravaza.CAT.Factory
                 return new Model.Error(action) { HashCode = hashCode };
             }
 
-            public static Model.Error Generate(Exception exception)
+            public static Model.Error Generate(System.Exception exception)
             {
                 return Generate(null, exception);
             }
@@ -39,7 +39,7 @@ namespace Dravaza.CAT.Factory
             /// The hash is derived from the exception, so repeats of the same exception share a
             /// hash.
             /// </summary>
-            public static Model.Error Generate(string action, Exception exception)
+            public static Model.Error Generate(string action, System.Exception exception)
             {
                 int hashCode = Dravaza.Factory.HashCode.Generate(exception);
                 return Generate(action, hashCode);

@@ -70,7 +70,7 @@ namespace Dravaza.CAT.Handler
                     Sender.Run(model);
                 }
             }
-            catch (Exception ex)
+            catch (System.Exception ex)
             {
                 Logger.Log(ex);
             }
