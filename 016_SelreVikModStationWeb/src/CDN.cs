@@ -29,7 +29,7 @@ namespace SelreVik.ModStation.Web
                         }
                     }
                 }
-                catch (Exception exception)
+                catch (System.Exception exception)
                 {
                     Logger.Log(exception);
                 }

@@ -35,7 +35,7 @@ namespace SelreVik.ModStation.Web
 
                 return result;
             }
-            catch (Exception exception)
+            catch (System.Exception exception)
             {
                 throw new CannotDownloadFile(uri, exception);
             }
@@ -62,7 +62,7 @@ namespace SelreVik.ModStation.Web
                 // do not worry in case hide will not happen
                 raw.Cache.File.Hide(".Configurations");
             }
-            catch (Exception exception)
+            catch (System.Exception exception)
             {
                 throw new CannotDownloadFile(uri, exception);
             }

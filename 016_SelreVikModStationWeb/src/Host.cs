@@ -139,7 +139,7 @@ namespace SelreVik.ModStation.Web
                 host = Factory.Resolve(url);
                 mirror = Factory.Resolve(host);
             }
-            catch (Exception exception)
+            catch (System.Exception exception)
             {
                 Logger.Log(exception);
 
@@ -164,7 +164,7 @@ namespace SelreVik.ModStation.Web
                     using (var stream = new MemoryStream(host.DownloadData(Url)))
                         result = (web_ms_root) Serializer.Deserialize(stream);
                 }
-                catch (Exception exception)
+                catch (System.Exception exception)
                 {
                     throw new CannotDownloadFile(Url, exception);
                 }

@@ -29,7 +29,7 @@ namespace SelreVik.ModStation.Web
 
                 return result;
             }
-            catch (Exception exception)
+            catch (System.Exception exception)
             {
                 throw new CannotDownloadFile(path, exception);
             }
@@ -100,7 +100,7 @@ namespace SelreVik.ModStation.Web
                 // do not worry in case hide will not happen
                 raw.Storage.Cache.File.Hide(path);
             }
-            catch (Exception exception)
+            catch (System.Exception exception)
             {
                 throw new CannotDownloadFile(url, exception);
             }

@@ -48,7 +48,7 @@ namespace SelreVik.ModStation.Configuration.Model
                 if(Localization != null)
                 {
                     string url, movie, author, description, preview;
-                    Localization.Select(Application.Language.Name, out value, out url, out movie, out author, out description, out preview);
+                    Localization.Select(Dravaza.Application.Language.Name, out value, out url, out movie, out author, out description, out preview);
                 } 
                 else
                 {

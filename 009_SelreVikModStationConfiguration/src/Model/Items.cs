@@ -68,7 +68,7 @@ namespace SelreVik.ModStation.Configuration.Model
                         Items = item.Items.Copy(realm),
                         Paths = (Paths) item.Paths.Clone(),
                         Patches = (Patches) item.Patches.Clone(),
-                        Localization = (Localizations) item.Localization.Clone()
+                        Localization = (Localizations) item.Localization?.Clone()
                     };
                 }
                 catch(Exception)

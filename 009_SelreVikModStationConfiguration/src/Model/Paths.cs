@@ -1,10 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Factory = Dravaza.Factory;
 
 namespace SelreVik.ModStation.Configuration.Model
 {
+    using Factory = Dravaza.Factory;
+
     /// <summary>
     /// A list of normalized file paths per realm. The empty-string key holds the any-realm
     /// fallback.

@@ -24,7 +24,7 @@ namespace SelreVik.ModStation.Configuration.Verifier
             }
             if (additions.Version != version)
             {
-                throw new SelreVik.ModStation.Configuration.VersionBroken(".Additions", version, additions.Version);
+                throw new global::SelreVik.ModStation.Configuration.VersionBroken(".Additions", version, additions.Version);
             }
 
             // Every modification name used by an addition must be one of these names, or the whole

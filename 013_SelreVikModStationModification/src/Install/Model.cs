@@ -3,7 +3,8 @@ namespace SelreVik.ModStation.Modification.Install
     public class Model
     {
         /// <summary>
-        /// Unknown is the zero value, meaning nothing to do or not enough data.
+        /// Unknown is the zero value, meaning nothing to do or not enough data; the UI names it
+        /// Actual and UpToDate.
         /// </summary>
         public enum States
         {
@@ -11,6 +12,9 @@ namespace SelreVik.ModStation.Modification.Install
             Install,
             Update,
             Remove,
+
+            Actual = Unknown,
+            UpToDate = Unknown,
         }
 
         public States State { get; set; } = States.Unknown;

@@ -151,7 +151,8 @@ namespace SelreVik.ModStation.Configuration.Model.Raw
         #region Specific Types
 
         /// <summary>
-        /// Default is an alias of AND, so both names share one value.
+        /// Default is an alias of AND, so both names share one value; the UI names AND CheckBox
+        /// and OR RadioButton.
         /// </summary>
         public enum FormKind
         {
@@ -159,6 +160,9 @@ namespace SelreVik.ModStation.Configuration.Model.Raw
             OR,
 
             Default = AND,
+
+            RadioButton = OR,
+            CheckBox = AND,
         }
 
         #endregion // Specific Types

@@ -18,15 +18,11 @@ namespace SelreVik.ModStation.Configuration.Model.Raw
 
         public virtual object Clone()
         {
-            return new Path
-            {
-                Realm = this.Realm,
-                Value = this.Value,
-            };
+            return MemberwiseClone();
         }
 
         /// <summary>
-        /// Equality only holds against a Path instance, matching the type Clone produces.
+        /// Equality only holds against a value of the same type (Path or Patch).
         /// </summary>
         public override bool Equals(object obj)
         {
@@ -35,8 +31,8 @@ namespace SelreVik.ModStation.Configuration.Model.Raw
                 return false;
             }
 
-            var path = obj as Path;
-            if (path == null)
+            var path = obj as RealmValue;
+            if (path?.GetType() != GetType())
             {
                 return false;
             }

@@ -1,8 +1,9 @@
 using System;
-using Factory = Dravaza.Factory;
 
 namespace SelreVik.ModStation.Configuration.Model.Transaction
 {
+    using Factory = Dravaza.Factory;
+
     /// <summary>
     /// A single file operation. The timestamp is set in UTC when the transaction is created.
     /// </summary>

@@ -29,7 +29,7 @@ namespace SelreVik.ModStation.Configuration.Storage.Raw
                         additions = Deserialize(stream);
                     }
                 }
-                catch (Exception exception)
+                catch (System.Exception exception)
                 {
                     // Parse and IO errors are only logged; callers see null.
                     Logger.Log(exception);

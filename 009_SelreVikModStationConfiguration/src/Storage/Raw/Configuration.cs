@@ -31,7 +31,7 @@ namespace SelreVik.ModStation.Configuration.Storage.Raw
                         configuration = (Model.Raw.Configuration)Serializer.Deserialize(stream);
                     }
                 }
-                catch (Exception exception)
+                catch (System.Exception exception)
                 {
                     configuration = null;
                     Logger.Log(exception);

@@ -30,7 +30,7 @@ namespace SelreVik.ModStation.Configuration.Storage.Raw
                         result = (Model.Raw.Configurations)Serializer.Deserialize(stream);
                     }
                 }
-                catch (Exception exception)
+                catch (System.Exception exception)
                 {
                     // Load errors are logged as LoadFailed and produce null, which
                     // Storage.Configurations then treats as "no data".

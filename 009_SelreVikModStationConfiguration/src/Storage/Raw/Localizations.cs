@@ -32,7 +32,7 @@ namespace SelreVik.ModStation.Configuration.Storage.Raw
                         localization.Version = raw.Version;
                     }
                 }
-                catch (Exception exception)
+                catch (System.Exception exception)
                 {
                     Logger.Log(exception);
                     localization = null;

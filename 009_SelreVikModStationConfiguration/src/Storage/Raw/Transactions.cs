@@ -29,7 +29,7 @@ namespace SelreVik.ModStation.Configuration.Storage.Raw
                         transactions = Deserialize(stream);
                     }
                 }
-                catch (Exception exception)
+                catch (System.Exception exception)
                 {
                     Logger.Log(exception);
                     transactions = null;
