@@ -1,0 +1,136 @@
+using System;
+using System.IO;
+using System.Net;
+using Xunit;
+using Host = SelreVik.ModStation.Web.Host;
+using Raw = SelreVik.ModStation.Configuration.Model.Raw;
+using Storage = SelreVik.ModStation.Configuration.Storage;
+
+namespace SelreVik.ModStation.Tests.Configuration
+{
+    /// <summary>
+    /// The catalogue jobs of 016 (Web) and 009 (Configuration) against the stand-in of the
+    /// configuration server, stubs/configuration, read through local paths relative to the
+    /// current folder; the cache is written to a folder relative to it too.
+    /// </summary>
+    public class ConfigurationTests : IDisposable
+    {
+        private const string Root = "ConfigurationTests.tmp";
+
+        private static readonly string Stub = Find("stubs/configuration");
+
+        private static string Find(string path) => Directory.Exists(path) ? path : Find("../" + path);
+
+        public ConfigurationTests()
+        {
+            Storage.Raw.Storage.Path = Root;
+            Host.Cache.Url = string.Empty;
+        }
+
+        public void Dispose()
+        {
+            Storage.Raw.Storage.Path = string.Empty;
+            if (Directory.Exists(Root))
+                Directory.Delete(Root, true);
+        }
+
+        /// <summary>
+        /// What the Background downloader and the Engine's load steps do: the index, each
+        /// version's transactions, then the version files those transactions name.
+        /// </summary>
+        private static void Download()
+        {
+            Host.Initialize(Stub + "/cache", null, null);
+            using (var host = new WebClient())
+            {
+                Web.Configurations.Download(host);
+                var raw = Storage.Raw.Configurations.Deserialize();
+                Assert.Equal(3, Web.Transactions.Download(host, raw).Count);
+                foreach (var configuration in raw)
+                    foreach (var name in new[] { ".Configuration", ".Localizations", ".Additions" })
+                        host.DownloadFile(Host.Combine(configuration.Version, name), Storage.Raw.Storage.Cache.File.CreateDirectory(configuration.Version + "/" + name));
+            }
+        }
+
+        [Fact]
+        public void HostFollowsTheRootIndexAndThePreferredVersion()
+        {
+            using (var host = new WebClient())
+            {
+                Host.Initialize(null, Stub + "/ModStation.xml", null);
+                Host.Load(host);
+                Assert.Equal("stubs/configuration/cache", Host.Cache.Url);
+                Assert.True(Dravaza.Application.Current.Available);
+                Assert.Equal("1.0.0.0", Dravaza.Application.Current.Upgrade.Version);
+                Assert.Equal(Root + "/.Upgrade/SelreVik.ModStation.Setup.exe", Dravaza.Application.Current.Upgrade.Path);
+
+                Host.Cache.Url = string.Empty;
+                Host.Initialize(null, Stub + "/ModStation.xml", "0.9");
+                Host.Load(host);
+                Assert.False(Dravaza.Application.Current.Available);
+                Assert.Equal("0.9", Dravaza.Application.Current.Upgrade.Version);
+            }
+        }
+
+        [Fact]
+        public void DownloadedCatalogueLoadsBackAndAWrongCountIsRefused()
+        {
+            Download();
+            var configurations = Storage.Configurations.Deserialize();
+            Assert.Equal(new[] { "0.7.2.1", "0.7.3.1", "Shared" }, configurations.Keys);
+            Assert.Equal(8, configurations["0.7.3.1"].Transactions.Count);
+            Assert.Equal("0.7.2.1", configurations["0.7.3.1"].Transactions.From);
+
+            var index = Storage.Raw.Storage.Cache.File.AbsolutePath(".Configurations");
+            File.WriteAllText(index, File.ReadAllText(index).Replace("\"0.7.3.1\" Transactions=\"8\"", "\"0.7.3.1\" Transactions=\"9\""));
+            Assert.Throws<ModStation.Configuration.CountBroken>(() => Storage.Configurations.Deserialize());
+        }
+
+        [Fact]
+        public void ActualPicksTheNewestReleaseOfTheRealmWithItsPathsOnly()
+        {
+            Download();
+            var configurations = Storage.Configurations.Deserialize();
+
+            var ru = configurations.Actual("RU");
+            Assert.Equal("0.7.3.1", ru.Version);
+            Assert.Equal(Raw.Item.FormKind.RadioButton, ru.Find("Crosshair").Kind);
+            Assert.Equal(new[] { "Packages/Crosshair.Ring.zip" }, ru.Path("RU", "Crosshair.Ring"));
+            Assert.Equal("Patches/UI.Clock.xml", ru.Patch("RU", "UI.Clock"));
+
+            var eu = configurations.Actual("eu");
+            Assert.Equal("0.7.2.1", eu.Version);
+            Assert.Null(eu.Find("Crosshair.Ring"));
+            Assert.NotNull(eu.Find("Crosshair.Dot"));
+            Assert.Null(configurations.Actual("NA"));
+
+            using (var host = new WebClient())
+            {
+                var index = Web.Configurations.Load(host);
+                Assert.False(configurations.IsDifferent(index));
+                index[1].Releases[1].ReleaseDate = new DateTime(2019, 6, 1, 0, 0, 0, DateTimeKind.Utc);
+                Assert.True(configurations.IsDifferent(index));
+            }
+        }
+
+        [Fact]
+        public void AnItemWithoutLocalizationDoesNotTakeItsRealmDown()
+        {
+            Download();
+            File.WriteAllText(Storage.Raw.Storage.Cache.File.AbsolutePath("0.7.2.1/.Localizations"), "<Configuration Version=\"0.7.2.1\"><Items /></Configuration>");
+
+            var eu = Storage.Configurations.Deserialize().Actual("EU");
+
+            Assert.Null(eu.Find("Crosshair.Dot").Localization);
+        }
+
+        [Fact]
+        public void RawConfigurationWithPatchesClonesEqual()
+        {
+            Download();
+            var raw = Storage.Raw.Configuration.Deserialize("0.7.2.1");
+
+            Assert.Equal(raw, raw.Clone());
+        }
+    }
+}
