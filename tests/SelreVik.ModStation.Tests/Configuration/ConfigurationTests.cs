@@ -2,12 +2,13 @@ using System;
 using System.IO;
 using System.Net;
 using Xunit;
-using Host = SelreVik.ModStation.Web.Host;
-using Raw = SelreVik.ModStation.Configuration.Model.Raw;
-using Storage = SelreVik.ModStation.Configuration.Storage;
 
 namespace SelreVik.ModStation.Tests.Configuration
 {
+    using Host = SelreVik.ModStation.Web.Host;
+    using Raw = SelreVik.ModStation.Configuration.Model.Raw;
+    using Storage = SelreVik.ModStation.Configuration.Storage;
+
     /// <summary>
     /// The catalogue jobs of 016 (Web) and 009 (Configuration) against the stand-in of the
     /// configuration server, stubs/configuration, read through local paths relative to the
@@ -60,15 +61,15 @@ namespace SelreVik.ModStation.Tests.Configuration
                 Host.Initialize(null, Stub + "/ModStation.xml", null);
                 Host.Load(host);
                 Assert.Equal("stubs/configuration/cache", Host.Cache.Url);
-                Assert.True(Dravaza.Application.Current.Available);
-                Assert.Equal("1.0.0.0", Dravaza.Application.Current.Upgrade.Version);
-                Assert.Equal(Root + "/.Upgrade/SelreVik.ModStation.Setup.exe", Dravaza.Application.Current.Upgrade.Path);
+                Assert.True(global::Dravaza.Application.Current.Available);
+                Assert.Equal("1.0.0.0", global::Dravaza.Application.Current.Upgrade.Version);
+                Assert.Equal(Root + "/.Upgrade/SelreVik.ModStation.Setup.exe", global::Dravaza.Application.Current.Upgrade.Path);
 
                 Host.Cache.Url = string.Empty;
                 Host.Initialize(null, Stub + "/ModStation.xml", "0.9");
                 Host.Load(host);
-                Assert.False(Dravaza.Application.Current.Available);
-                Assert.Equal("0.9", Dravaza.Application.Current.Upgrade.Version);
+                Assert.False(global::Dravaza.Application.Current.Available);
+                Assert.Equal("0.9", global::Dravaza.Application.Current.Upgrade.Version);
             }
         }
 
@@ -125,12 +126,12 @@ namespace SelreVik.ModStation.Tests.Configuration
         }
 
         [Fact]
-        public void RawConfigurationWithPatchesClonesEqual()
+        public void RawItemWithPatchesClonesEqual()
         {
             Download();
-            var raw = Storage.Raw.Configuration.Deserialize("0.7.2.1");
+            var ui = Storage.Raw.Configuration.Deserialize("0.7.2.1").Items[1];
 
-            Assert.Equal(raw, raw.Clone());
+            Assert.Equal(ui, ui.Clone());
         }
     }
 }

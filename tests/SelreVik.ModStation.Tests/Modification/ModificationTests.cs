@@ -3,15 +3,16 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Xunit;
-using Factory = SelreVik.ModStation.Modification.Factory.Model.Modifications;
-using Install = SelreVik.ModStation.Modification.Install;
-using Modifications = SelreVik.ModStation.Modification.Model.Modifications;
-using RawFile = SelreVik.Model.Raw.File;
-using RawModification = SelreVik.Model.Raw.Modification;
-using States = SelreVik.ModStation.Modification.Install.Model.States;
 
 namespace SelreVik.ModStation.Tests.Modification
 {
+    using Factory = SelreVik.ModStation.Modification.Factory.Model.Modifications;
+    using Install = SelreVik.ModStation.Modification.Install;
+    using Modifications = SelreVik.ModStation.Modification.Model.Modifications;
+    using RawFile = SelreVik.Model.Raw.File;
+    using RawModification = SelreVik.Model.Raw.Modification;
+    using States = SelreVik.ModStation.Modification.Install.Model.States;
+
     /// <summary>
     /// A client's installed state (013 Storage) in a mods folder relative to the current one, and
     /// the install decision (013 Install.Factory.State) with the catalogue's hash-code rules.
