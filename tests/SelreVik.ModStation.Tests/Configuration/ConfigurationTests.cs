@@ -30,7 +30,8 @@ namespace SelreVik.ModStation.Tests.Configuration
 
         public void Dispose()
         {
-            Storage.Raw.Storage.Path = string.Empty;
+            Storage.Raw.Storage.Path = Host.Cache.Url = string.Empty;
+            global::Dravaza.Application.Current.Available = true;
             if (Directory.Exists(Root))
                 Directory.Delete(Root, true);
         }
