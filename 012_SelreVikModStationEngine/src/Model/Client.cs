@@ -6,7 +6,7 @@ namespace SelreVik.ModStation.Engine.Model
     using Dravaza.Storage;
     using Configuration = SelreVik.ModStation.Configuration.Model.Configuration;
 
-    public class Client: Dravaza.Model.Client
+    public class Client: Dravaza.Model.Client, Dravaza.Control.Model.IImageItem
     {
         public class ClientTransactions
         {
@@ -46,6 +46,11 @@ namespace SelreVik.ModStation.Engine.Model
         public Client(Dravaza.Model.Client client):
             base(client)
         {
+        }
+
+        public string Key
+        {
+            get { return this.Path; }
         }
 
         public string Title

@@ -26,7 +26,7 @@ namespace SelreVik.ModStation.Engine.Model
                         Dravaza.Storage.File.CreateDirectory(this.Path);
                         using (Stream input = File.OpenRead(this.From))
                         {
-                            using (Stream output = File.OpenWrite(this.Path))
+                            using (Stream output = File.Create(this.Path))
                             {
                                 var buffer = new byte[BufferSize];
                                 var totalRead = 0L;

@@ -3,6 +3,7 @@ namespace SelreVik.ModStation.Engine.Model
     using System;
     using System.Threading.Tasks;
     using Dravaza.Storage;
+    using SelreVik = global::SelreVik;
     using Logger = Dravaza.Logger;
     using Patch = SelreVik.ModStation.Patch.Model.Patch;
     using Patches = SelreVik.ModStation.Patch.Model.Patches;

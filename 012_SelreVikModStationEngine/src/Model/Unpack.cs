@@ -3,7 +3,7 @@ namespace SelreVik.ModStation.Engine.Model
     using System;
     using System.IO.Compression;
     using System.Threading.Tasks;
-    using SelreVik.ModStation.Configuration.Storage.Raw.Storage.Cache;
+    using static SelreVik.ModStation.Configuration.Storage.Raw.Storage.Cache;
     using Logger = Dravaza.Logger;
 
     public class Unpack: Transaction

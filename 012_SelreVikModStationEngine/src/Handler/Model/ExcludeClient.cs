@@ -5,6 +5,7 @@ namespace SelreVik.ModStation.Engine.Handler.Model
     using System.Windows.Input;
     using Dravaza.Application.Handler;
     using Dravaza.Storage;
+    using SelreVik = global::SelreVik;
     using SelreVik.ModStation.Engine.Model;
     using SelreVik.ModStation.Engine.Storage;
     using Logger = Dravaza.Logger;
