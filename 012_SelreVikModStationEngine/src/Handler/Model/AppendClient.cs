@@ -53,7 +53,7 @@ namespace SelreVik.ModStation.Engine.Handler.Model
 
         public static string Message(string key)
         {
-            return Application.Current?.Resources[key] as string;
+            return Dravaza.Resources.Message(key);
         }
 
         public static string Format(string key, object parameter1)
