@@ -11,6 +11,8 @@ namespace SelreVik.ModStation.Background
     using ModStation.Engine.Factory.Model;
     using ModStation.Engine.Model;
 
+    using Transactions = ModStation.Engine.Model.Transactions;
+
     /// <summary>
     /// Downloader.
     /// </summary>

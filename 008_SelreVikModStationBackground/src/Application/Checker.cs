@@ -79,6 +79,7 @@ namespace SelreVik.ModStation.Background.Application
                 else if (Dravaza.Application.Current.Upgrade.IsRequired)
                 {
                     result = Status.WasInvitaion ? Model.States.Download : Model.States.Invitation;
+                    Status.WasInvitaion = true;
                 }
             }
             catch (Exception exception)

@@ -25,7 +25,19 @@ namespace SelreVik.ModStation.Background.Application
             InternetError,
 
             Unavailable,
-            Done
+            Done,
+
+            // The names the UI (DarkFlat) switches on, joined by what it does on them.
+            Welcome = Repair,
+            Empty = Repair,
+            Initialization = Repaired,
+            Installing = Check,
+            Deploying = Download,
+            Setup = Downloaded,
+            Failed = DownloadError,
+            Broken = CheckingError,
+            NotDeployed = Invitation,
+            UpToDate = InternetError
         }
 
         public States State

@@ -146,7 +146,7 @@ namespace SelreVik.ModStation.Background.Configurations
                 return ModStation.Background.Configurations.Model.States.DownloadError;
             }
 
-            return ModStation.Background.Configurations.Model.States.Downloaded;
+            return ModStation.Background.Configurations.Model.States.Loaded;
         }
     }
 }

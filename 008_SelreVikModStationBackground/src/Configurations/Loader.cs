@@ -75,8 +75,9 @@ namespace SelreVik.ModStation.Background.Configurations
             try
             {
                 this.Data = e.Result as Configurations;
-                // Loaded only when not cancelled and deserialization returned data.
-                this.Status.State = !e.Cancelled && this.Data != null ? Model.States.Loaded : Model.States.LoadError;
+                // Downloaded (the UI then takes the model) only when not cancelled and
+                // deserialization returned data.
+                this.Status.State = !e.Cancelled && this.Data != null ? Model.States.Downloaded : Model.States.LoadError;
             }
             catch (Exception exception)
             {

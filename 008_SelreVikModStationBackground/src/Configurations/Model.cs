@@ -30,7 +30,7 @@ namespace SelreVik.ModStation.Background.Configurations
             Loading,
 
             /// <summary>
-            /// Loaded.
+            /// Loaded: the download is done, so the cache is loaded next.
             /// </summary>
             Loaded,
 
@@ -40,7 +40,7 @@ namespace SelreVik.ModStation.Background.Configurations
             Downloading,
 
             /// <summary>
-            /// Downloaded.
+            /// Downloaded: the loader has read the cache, so its model is taken next.
             /// </summary>
             Downloaded,
 
@@ -50,7 +50,7 @@ namespace SelreVik.ModStation.Background.Configurations
             Updating,
 
             /// <summary>
-            /// Updated.
+            /// Updated: the configurations are ready (the end state).
             /// </summary>
             Updated,
 
@@ -90,19 +90,31 @@ namespace SelreVik.ModStation.Background.Configurations
             ShareError,
 
             /// <summary>
-            /// Corrupted.
+            /// Corrupted: the cache could not be loaded, so it is downloaded once.
             /// </summary>
-            Corrupted,
+            Corrupted = LoadError,
 
             /// <summary>
             /// Wait.
             /// </summary>
-            WaitUser,
+            WaitUser = ShareError + 1,
 
             /// <summary>
             /// Done.
             /// </summary>
-            Done
+            Done = Updated,
+
+            // The names the UI (DarkFlat) reads, joined by what it does on them.
+            Initialized = Load,
+            Saved = Load,
+            NotDownloaded = DownloadError,
+            NotUpdated = UpdateError,
+            NotShared = ShareError,
+            Recovered = WaitUser,
+            Success = Updated,
+            Generated = Updated,
+            Complete = Updated,
+            Failure = Updated
         }
 
         /// <summary>

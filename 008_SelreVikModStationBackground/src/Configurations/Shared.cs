@@ -7,7 +7,9 @@ namespace SelreVik.ModStation.Background.Configurations
     using Configuration.Model.Raw.Transaction;
     using static Dravaza.Logger;
 
-    public class Shared : Downloader
+    using Configuration = Configuration;
+
+    public class Shared : Background.Downloader
     {
         protected Model Status;
 

@@ -9,7 +9,7 @@ namespace SelreVik.ModStation.Background.Configurations
     /// Pulls the remote configuration list and, only when it differs from the local one, loads and
     /// executes the mod transactions that bring local configurations up to date.
     /// </summary>
-    public class Updater : Downloader
+    public class Updater : Background.Downloader
     {
         protected Configuration.Model.Configurations Configurations;
 
@@ -118,7 +118,7 @@ namespace SelreVik.ModStation.Background.Configurations
                 return Background.Configurations.Model.States.InternetError;
             }
 
-            return IsSuccess(e.Result) ? Background.Configurations.Model.States.Updated : Background.Configurations.Model.States.UpdateError;
+            return IsSuccess(e.Result) ? Background.Configurations.Model.States.Saved : Background.Configurations.Model.States.UpdateError;
         }
     }
 }

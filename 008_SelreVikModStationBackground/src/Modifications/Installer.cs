@@ -12,6 +12,8 @@ namespace SelreVik.ModStation.Background.Modifications
     using ModStation.Engine.Model;
     using ModStation.Engine.Storage;
 
+    using Client = ModStation.Engine.Model.Client;
+
     using ModStation.Modification;
 
     /// <summary>

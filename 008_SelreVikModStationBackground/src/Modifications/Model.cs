@@ -62,7 +62,29 @@ namespace SelreVik.ModStation.Background.Modifications
             /// <summary>
             /// Corrupted.
             /// </summary>
-            Corrupted
+            Corrupted,
+
+            /// <summary>
+            /// Clear: the install is over, until the user continues.
+            /// </summary>
+            Clear,
+
+            /// <summary>
+            /// Initialization.
+            /// </summary>
+            Initialization,
+
+            // The names the UI (DarkFlat) reads, joined by what it does on them.
+            Idle = Unknown,
+            Unmodified = Ready,
+            None = Ready,
+            Modified = Changed,
+            Other = Changed,
+            Downloading = Installing,
+            Canceled = CancelledByUser,
+            Aborted = InternetError,
+            AccessError = AccessDenied,
+            CorruptionError = Corrupted
         }
 
         /// <summary>
