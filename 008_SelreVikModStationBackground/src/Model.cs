@@ -3,6 +3,7 @@ namespace SelreVik.ModStation.Background
     using System;
 
     using Dravaza;
+    using Exception = System.Exception;
 
     /// <summary>
     /// Model.

@@ -5,6 +5,8 @@ namespace SelreVik.ModStation.Background.Configurations
     using System.Net;
 
     using Dravaza;
+    using Exception = System.Exception;
+    using ModStation = global::SelreVik.ModStation;
     using static Dravaza.Logger;
 
     using ModStation.Configuration;
@@ -112,7 +114,7 @@ namespace SelreVik.ModStation.Background.Configurations
             }
             catch (Exception exception)
             {
-                this.Model.Error = new SelreVik.ModStation.Configuration.DownloadFailed(ModStation.Web.Host.Cache.Url, exception);
+                this.Model.Error = new global::SelreVik.ModStation.Configuration.DownloadFailed(ModStation.Web.Host.Cache.Url, exception);
                 Log(this.Model.Error);
                 // A failure also marks the work as prolonged.
                 this.Model.IsProlonged = true;

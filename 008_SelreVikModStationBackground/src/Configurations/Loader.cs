@@ -5,6 +5,8 @@ namespace SelreVik.ModStation.Background.Configurations
     using System.Xml.Serialization;
 
     using Dravaza;
+    using Exception = System.Exception;
+    using ModStation = global::SelreVik.ModStation;
     using Dravaza.Application.Background;
     using static Dravaza.Logger;
 

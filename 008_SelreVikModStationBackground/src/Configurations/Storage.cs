@@ -1,6 +1,7 @@
 namespace SelreVik.ModStation.Background.Configurations
 {
     using Dravaza;
+    using ModStation = global::SelreVik.ModStation;
 
     using ModStation.Web;
 

@@ -6,6 +6,8 @@ namespace SelreVik.ModStation.Background.Modifications
     using System.Net;
 
     using Dravaza;
+    using Exception = System.Exception;
+    using ModStation = global::SelreVik.ModStation;
     using static Dravaza.Logger;
 
     using ModStation.Engine.Factory.Model;
@@ -159,7 +161,7 @@ namespace SelreVik.ModStation.Background.Modifications
                 }
                 else
                 {
-                    this.Model.Error = new SelreVik.ModStation.Modification.CannotInstall(this.Model.Path, exception);
+                    this.Model.Error = new global::SelreVik.ModStation.Modification.CannotInstall(this.Model.Path, exception);
                 }
 
                 Log(this.Model.Error);

@@ -3,6 +3,7 @@ namespace SelreVik.ModStation.Background.Modifications
     using System.Collections.Generic;
 
     using Dravaza;
+    using ModStation = global::SelreVik.ModStation;
 
     using ModStation.Engine.Model;
     using ModStation.Engine.Storage;

@@ -8,6 +8,8 @@ namespace SelreVik.ModStation.Background.TraceRoute
     using System.Text;
 
     using Dravaza;
+    using Exception = System.Exception;
+    using ModStation = global::SelreVik.ModStation;
     using Dravaza.Application.Background;
     using static Dravaza.Logger;
 
