@@ -46,6 +46,10 @@ namespace SelreVik.ModStation.Diagnosis.MainWindow
 
             Dravaza.Application.Current.MainWindow.Window = view;
 
+            // The log report of the Information page, and the message box telling whether it was sent.
+            Dravaza.CAT.Context.Handler = Dravaza.CAT.Factory.Context.Handler();
+            SelreVik.ModStation.CAT.Context.Handler = SelreVik.ModStation.CAT.Factory.Context.Handler();
+
             Settings.TraceRoute.Context.View.Handler = Settings.TraceRoute.Factory.Handler();
             Settings.Menu.Context.View.Handler       = Settings.Menu.Factory.Handler();
 

@@ -34,7 +34,7 @@ namespace SelreVik.ModStation.Diagnosis.MainWindow
                         model = ( Model )Serializer.Deserialize( stream );
                     }
                 }
-                catch ( Exception exception )
+                catch ( System.Exception exception )
                 {
                     model = null;
                     Dravaza.Logger.Log( new CannotLoadFile( Path, exception ) );
@@ -59,7 +59,7 @@ namespace SelreVik.ModStation.Diagnosis.MainWindow
                         Serializer.Serialize( stream, model, Dravaza.Storage.Namespace.Serializer );
                     }
                 }
-                catch ( Exception exception )
+                catch ( System.Exception exception )
                 {
                     Dravaza.Logger.Log( new CannotSaveFile( Path, exception ) );
                 }
