@@ -2,23 +2,42 @@ using System;
 using System.IO;
 using System.Linq;
 using Dravaza;
-using Dravaza.CAT;
+using Dravaza.Application;
 using Xunit;
 using Client = Dravaza.Model.Client;
 
 namespace SelreVik.ModStation.Tests.CAT
 {
     [Collection(ReportsStandIn.Name)]
-    public class CATTests
+    public class CATTests : IDisposable
     {
+        private const string Data = "cat.test";
         private readonly ReportsStandIn StandIn;
 
-        public CATTests(ReportsStandIn standIn) => StandIn = standIn;
+        public CATTests(ReportsStandIn standIn)
+        {
+            StandIn = standIn;
+            Directory.CreateDirectory(Data);
+            try
+            {
+                Current.Initialize(Guid.NewGuid(), new global::Dravaza.Application.Model.AssemblyInfo(typeof(CATTests).Assembly), Data);
+            }
+            catch (System.Exception)
+            {
+                // The shell needs WPF; the id, the executable and the log path are set before it.
+            }
+        }
+
+        public void Dispose()
+        {
+            global::Dravaza.Logging.Stream.Path = null;
+            Directory.Delete(Data, true);
+        }
 
         private static Client MadeUpClient(string realm, bool isActive) => new Client
         {
             Platform = "x64", Version = "0.9.1.0", Realm = realm, Path = "Games/SelreVik_" + realm,
-            Extensions = Dravaza.Factory.Extensions.Generate("Games/SelreVik_" + realm + "/bin/1"), IsActive = isActive
+            Extensions = global::Dravaza.Factory.Extensions.Generate("Games/SelreVik_" + realm + "/bin/1"), IsActive = isActive
         };
 
         /// <summary>
@@ -27,46 +46,38 @@ namespace SelreVik.ModStation.Tests.CAT
         [Fact]
         public void LogReportIsRegisteredAndItsPackUploaded()
         {
-            Directory.CreateDirectory("cat.test");
-            Dravaza.Logging.Stream.Path = "cat.test/log.txt";
-            try
-            {
-                Logger.Log("A line of the log");
-                var model = Dravaza.CAT.Factory.Log.ModStation.SelreVik.Generate("SendLog", 0, new[] { MadeUpClient("EU", false), MadeUpClient("RU", true) });
+            Logger.Log("A line of the log");
+            var model = global::Dravaza.CAT.Factory.Log.ModStation.SelreVik.Generate("SendLog", 0, new[] { MadeUpClient("EU", false), MadeUpClient("RU", true) });
 
-                var metrics = Logger.Pack(out string path);
-                model.event_hash = metrics.HashCode.ToString();
-                Dravaza.CAT.Web.Host.Registration.Response response;
-                using (var host = Dravaza.CAT.Web.Factory.Registration.Generate())
-                    response = host.Post(Dravaza.CAT.Factory.String.Generate(model));
+            var metrics = Logger.Pack(out string path);
+            model.event_hash = metrics.HashCode.ToString();
+            global::Dravaza.CAT.Web.Host.Registration.Response response;
+            using (var host = global::Dravaza.CAT.Web.Factory.Registration.Generate())
+                response = host.Post(global::Dravaza.CAT.Factory.String.Generate(model));
 
-                var registration = StandIn.Next();
-                Assert.Equal("registration", registration.Element("kind").Value);
-                Assert.Equal(registration.Element("session_id").Value, response.SessionId);
-                var sent = registration.Element("event");
-                Assert.Equal("st1_modstation", sent.Element("app_id").Value);
-                Assert.Equal("Log", sent.Element("event_type").Value);
-                Assert.Equal("SendLog", sent.Element("event_subtype").Value);
-                Assert.Equal(ErrorMonitor.HardwareId, sent.Element("hw_id").Value);
-                var meta = sent.Element("meta");
-                Assert.Equal("SendLog", meta.Element("cause").Value);
-                var clients = meta.Element("clients").Elements().ToList();
-                Assert.Equal(new[] { "EU", "RU" }, clients.Select(c => c.Element("realm").Value));
-                Assert.Equal(new[] { "Games/SelreVik_RU/bin/1/res_mods" }, clients.Where(c => c.Element("active")?.Value == "yes").Select(c => c.Element("res_mods").Value));
-                Assert.Null(meta.Element("mods"));
+            var registration = StandIn.Next();
+            Assert.Equal("registration", registration.Element("kind").Value);
+            Assert.Equal(registration.Element("session_id").Value, response.SessionId);
+            var sent = registration.Element("event");
+            Assert.Equal("st1_modstation", sent.Element("app_id").Value);
+            Assert.Equal("Log", sent.Element("event_type").Value);
+            Assert.Equal("SendLog", sent.Element("event_subtype").Value);
+            Assert.Equal(Current.Id.ToString().ToUpper(), sent.Element("instance_id").Value);
+            Assert.Equal(metrics.HashCode.ToString(), sent.Element("event_hash").Value);
+            Assert.Equal(ErrorMonitor.HardwareId, sent.Element("hw_id").Value);
+            var meta = sent.Element("meta");
+            Assert.Equal("SendLog", meta.Element("cause").Value);
+            var clients = meta.Element("clients").Elements().ToList();
+            Assert.Equal(new[] { "EU", "RU" }, clients.Select(c => c.Element("realm").Value));
+            Assert.Equal(new[] { "Games/SelreVik_RU/bin/1/res_mods" }, clients.Where(c => c.Element("active")?.Value == "yes").Select(c => c.Element("res_mods").Value));
+            Assert.Null(meta.Element("mods"));
 
-                using (var host = Dravaza.CAT.Web.Factory.Upload.Generate(response.SessionId, model.hw_id))
-                    Assert.True(host.Post(path).IsSuccessStatusCode);
+            using (var host = global::Dravaza.CAT.Web.Factory.Upload.Generate(response.SessionId, model.hw_id))
+                Assert.True(host.Post(path).IsSuccessStatusCode);
 
-                var upload = StandIn.Next();
-                Assert.Equal("upload", upload.Element("kind").Value);
-                Assert.Equal(File.ReadAllBytes(path), File.ReadAllBytes(upload.Element("file").Value));
-            }
-            finally
-            {
-                Dravaza.Logging.Stream.Path = null;
-                Directory.Delete("cat.test", true);
-            }
+            var upload = StandIn.Next();
+            Assert.Equal("upload", upload.Element("kind").Value);
+            Assert.Equal(File.ReadAllBytes(path), File.ReadAllBytes(upload.Element("file").Value));
         }
 
         /// <summary>
@@ -76,11 +87,10 @@ namespace SelreVik.ModStation.Tests.CAT
         [Fact]
         public void ErrorReportOfNoClientSendsTheTypeOnly()
         {
-            var model = Dravaza.CAT.Factory.Error.ModStation.SelreVik.Generate("Mods.Install", 0, new Client[] { null }, new[] { "b", "a" }, "b");
+            var model = global::Dravaza.CAT.Factory.Error.ModStation.SelreVik.Generate("Mods.Install", 0, new Client[] { null }, new[] { "b", "a" }, "b");
 
-            Dravaza.CAT.Web.Host.Registration.Response response;
-            using (var host = Dravaza.CAT.Web.Factory.Registration.Generate())
-                response = host.Post(Dravaza.CAT.Factory.String.Generate(model));
+            using (var host = global::Dravaza.CAT.Web.Factory.Registration.Generate())
+                host.Post(global::Dravaza.CAT.Factory.String.Generate(model));
 
             var sent = StandIn.Next().Element("event");
             Assert.Equal("Error", sent.Element("event_type").Value);

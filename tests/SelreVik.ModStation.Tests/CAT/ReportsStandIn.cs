@@ -20,6 +20,7 @@ namespace SelreVik.ModStation.Tests.CAT
         public const string Name = "Reports stand-in";
         public const string Folder = "reports.received";
         private readonly Process process;
+        private readonly string proxy = Environment.GetEnvironmentVariable("http_proxy");
 
         public ReportsStandIn()
         {
@@ -42,6 +43,8 @@ namespace SelreVik.ModStation.Tests.CAT
 
         public void Dispose()
         {
+            Environment.SetEnvironmentVariable("http_proxy", proxy);
+            WebRequest.DefaultWebProxy = WebRequest.GetSystemWebProxy();
             process.Kill();
             process.Dispose();
             if (Directory.Exists(Folder))

@@ -16,10 +16,10 @@ namespace SelreVik.ModStation.Tests.Hole
         [Fact]
         public void ModsWasInstalledPostsThePairs()
         {
-            var client = new Dravaza.Model.Client { Abbreviation = "WOWS", Platform = "x64", Realm = "EU" };
-            var data = Dravaza.Hole.Factory.Action.ModsWasInstalled.Generate(client, new[] { "Sights", "Crosshair" });
+            var client = new global::Dravaza.Model.Client { Abbreviation = "WOWS", Platform = "x64", Realm = "EU" };
+            var data = global::Dravaza.Hole.Factory.Action.ModsWasInstalled.Generate(client, new[] { "Sights", "Crosshair" });
 
-            using (var action = Dravaza.Hole.Web.Factory.ModsWasInstalled.Generate(data))
+            using (var action = global::Dravaza.Hole.Web.Factory.ModsWasInstalled.Generate(data))
                 action.Post();
 
             var pairs = StandIn.Next().Element("pairs");
@@ -28,7 +28,7 @@ namespace SelreVik.ModStation.Tests.Hole
             Assert.Equal("WOWS", pairs.Element("client").Value);
             Assert.Equal("EU", pairs.Element("realm").Value);
             Assert.Equal("x64", pairs.Element("platform").Value);
-            Assert.Equal(Dravaza.ModStation.Data.Id.ToString().ToUpper(), pairs.Element("appId").Value);
+            Assert.Equal(global::Dravaza.ModStation.Data.Id.ToString().ToUpper(), pairs.Element("appId").Value);
         }
     }
 }
