@@ -5,9 +5,9 @@ using Xunit;
 
 namespace SelreVik.ModStation.Tests.Configuration
 {
-    using Host = SelreVik.ModStation.Web.Host;
-    using Raw = SelreVik.ModStation.Configuration.Model.Raw;
-    using Storage = SelreVik.ModStation.Configuration.Storage;
+    using Host = global::SelreVik.ModStation.Web.Host;
+    using Raw = global::SelreVik.ModStation.Configuration.Model.Raw;
+    using Storage = global::SelreVik.ModStation.Configuration.Storage;
 
     /// <summary>
     /// The catalogue jobs of 016 (Web) and 009 (Configuration) against the stand-in of the

@@ -6,12 +6,12 @@ using Xunit;
 
 namespace SelreVik.ModStation.Tests.Modification
 {
-    using Factory = SelreVik.ModStation.Modification.Factory.Model.Modifications;
-    using Install = SelreVik.ModStation.Modification.Install;
-    using Modifications = SelreVik.ModStation.Modification.Model.Modifications;
-    using RawFile = SelreVik.Model.Raw.File;
-    using RawModification = SelreVik.Model.Raw.Modification;
-    using States = SelreVik.ModStation.Modification.Install.Model.States;
+    using Factory = global::SelreVik.ModStation.Modification.Factory.Model.Modifications;
+    using Install = global::SelreVik.ModStation.Modification.Install;
+    using Modifications = global::SelreVik.ModStation.Modification.Model.Modifications;
+    using RawFile = global::SelreVik.Model.Raw.File;
+    using RawModification = global::SelreVik.Model.Raw.Modification;
+    using States = global::SelreVik.ModStation.Modification.Install.Model.States;
 
     /// <summary>
     /// A client's installed state (013 Storage) in a mods folder relative to the current one, and
@@ -21,7 +21,7 @@ namespace SelreVik.ModStation.Tests.Modification
     {
         private const string Mods = "ModificationTests.tmp/mods";
 
-        private static readonly SelreVik.Model.HashCodeRules Rules = ModStation.Configuration.Factory.HashCodeRules.Generate(null);
+        private static readonly global::SelreVik.Model.HashCodeRules Rules = ModStation.Configuration.Factory.HashCodeRules.Generate(null);
 
         private static readonly HashSet<string> Names = new HashSet<string> { "A", "B", "C" };
 
@@ -48,7 +48,7 @@ namespace SelreVik.ModStation.Tests.Modification
         {
             Directory.CreateDirectory(Mods + "/gui");
             File.WriteAllText(Mods + "/gui/clock.xml", "<clock />");
-            var model = Factory.Generate(DateTime.UtcNow, new List<RawModification> { Raw("UI.Clock", null, "6;7"), Raw("Crosshair.Dot", "False", "4") }, SelreVik.Storage.Model.Raw.Files.Deserialize(Mods));
+            var model = Factory.Generate(DateTime.UtcNow, new List<RawModification> { Raw("UI.Clock", null, "6;7"), Raw("Crosshair.Dot", "False", "4") }, global::SelreVik.Storage.Model.Raw.Files.Deserialize(Mods));
             model.First(modification => modification.Name == "UI.Clock").Patch.Transaction = 8;
 
             ModStation.Modification.Storage.Modifications.Serialize(Mods, model);
