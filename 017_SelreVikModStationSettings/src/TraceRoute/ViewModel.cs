@@ -16,6 +16,14 @@ namespace SelreVik.ModStation.Settings.TraceRoute
 
         public event PropertyChangedEventHandler PropertyChanged;
 
+        /// <summary>
+        /// The texts follow the language too.
+        /// </summary>
+        public ViewModel()
+        {
+            Dravaza.Application.Language.CurrentChanged += (sender, e) => OnStateChanged(sender, model?.State ?? default);
+        }
+
         public TraceRouteModel Model
         {
             get { return model; }
