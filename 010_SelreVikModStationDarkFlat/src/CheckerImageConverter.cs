@@ -4,7 +4,7 @@ using System.Globalization;
 using System.Windows;
 using System.Windows.Data;
 using SelreVik.ModStation.Configuration.Model.Raw;
-using SelreVik.ModStation.DarkFlat.Modifications.Item.ViewModel;
+using ItemStatus = SelreVik.ModStation.DarkFlat.Modifications.Item.ViewModel.ItemStatus;
 using SelreVik.ModStation.DarkFlat.Properties;
 
 using ImageConverter = Dravaza.Control.ImageItemConverter;

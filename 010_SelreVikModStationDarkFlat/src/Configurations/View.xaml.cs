@@ -1,7 +1,7 @@
 using System;
 using System.Diagnostics.Contracts;
 using System.Windows.Controls;
-using SelreVik.ModStation.Background.Configurations.Model;
+using States = SelreVik.ModStation.Background.Configurations.Model.States;
 using SelreVik.ModStation.Configuration.Model;
 
 namespace SelreVik.ModStation.DarkFlat.Configurations

@@ -1,7 +1,8 @@
-using Model = SelreVik.ModStation.Modification.Model.Group;
 
 namespace SelreVik.ModStation.DarkFlat.Group
 {
+    using Model = SelreVik.ModStation.Modification.Model.Group;
+
     public static class Factory
     {
         /// <summary>

@@ -1,11 +1,12 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using SelreVik.ModStation.DarkFlat.Modifications.Item;
 
 
 namespace SelreVik.ModStation.DarkFlat.Group
 {
+	using ViewModel = SelreVik.ModStation.DarkFlat.Modifications.Item.ViewModel;
+
 	/// <summary>
 	/// Логика взаимодействия для View.xaml
 	/// </summary>

@@ -1,8 +1,9 @@
 using Dravaza.Control.ViewModel;
-using Model = SelreVik.ModStation.Modification.Model.Group;
 
 namespace SelreVik.ModStation.DarkFlat.Group
 {
+    using Model = SelreVik.ModStation.Modification.Model.Group;
+
     /// <summary>
     /// Image item for a modification group with a bindable hint text.
     /// </summary>

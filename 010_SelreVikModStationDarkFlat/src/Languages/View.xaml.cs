@@ -7,6 +7,10 @@ namespace SelreVik.ModStation.DarkFlat.Languages {
 
   public partial class View {
 
+    public View() {
+      InitializeComponent();
+    }
+
     #region Model
 
     IEnumerable<Dravaza.Application.Model.Language> model;

@@ -6,6 +6,10 @@ using System.Windows.Input;
 namespace SelreVik.ModStation.DarkFlat.MainWindow {
   public partial class View {
 
+    public View() {
+      InitializeComponent();
+    }
+
     #region Model
 
     Dravaza.Application.Model.Window model;

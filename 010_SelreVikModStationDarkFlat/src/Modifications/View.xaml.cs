@@ -4,6 +4,10 @@ namespace SelreVik.ModStation.DarkFlat.Modifications {
   using States = Background.Modifications.Model.States;
 
   public partial class View {
+    public View() {
+      InitializeComponent();
+    }
+
     #region Model
 
     Engine.Model.Modifications model;
@@ -66,16 +70,16 @@ namespace SelreVik.ModStation.DarkFlat.Modifications {
     #region State
 
     /// <summary>
-    /// These members forward to Status; handlers added here are stored on Status itself.
+    /// These members forward to Status.Model; handlers added here are stored on that model.
     /// </summary>
     public States State {
-      get { return this.Status.State; }
-      set { this.Status.State = value; }
+      get { return this.Status.Model.State; }
+      set { this.Status.Model.State = value; }
     }
 
     public event System.EventHandler<States> StateChanged {
-      add { this.Status.StateChanged += value; }
-      remove { this.Status.StateChanged -= value; }
+      add { this.Status.Model.StateChanged += value; }
+      remove { this.Status.Model.StateChanged -= value; }
     }
 
     #endregion
@@ -83,13 +87,13 @@ namespace SelreVik.ModStation.DarkFlat.Modifications {
     #region  Metrics
 
     public Install.Model Metrics {
-      get { return this.Status.Metrics; }
-      set { this.Status.Metrics = value; }
+      get { return this.Status.Model.Metrics; }
+      set { this.Status.Model.Metrics = value; }
     }
 
     public event System.EventHandler<Install.Model> MetricsChanged {
-      add { this.Status.MetricsChanged += value; }
-      remove { this.Status.MetricsChanged -= value; }
+      add { this.Status.Model.MetricsChanged += value; }
+      remove { this.Status.Model.MetricsChanged -= value; }
     }
 
     #endregion
@@ -97,13 +101,13 @@ namespace SelreVik.ModStation.DarkFlat.Modifications {
     #region CorruptedModification
 
     public string CorruptedModification {
-      get { return this.Status.CorruptedModification; }
-      set { this.Status.CorruptedModification = value; }
+      get { return this.Status.Model.CorruptedModification; }
+      set { this.Status.Model.CorruptedModification = value; }
     }
 
     public event System.EventHandler<string> CorruptedModificationChanged {
-      add { this.Status.CorruptedModificationChanged += value; }
-      remove { this.Status.CorruptedModificationChanged -= value; }
+      add { this.Status.Model.CorruptedModificationChanged += value; }
+      remove { this.Status.Model.CorruptedModificationChanged -= value; }
     }
 
 

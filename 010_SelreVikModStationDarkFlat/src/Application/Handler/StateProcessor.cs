@@ -10,6 +10,8 @@ using SelreVik.ModStation.DarkFlat.Menu;
 
 namespace SelreVik.ModStation.DarkFlat.Application.Handler
 {
+    using Model = SelreVik.ModStation.DarkFlat.Application.Status.Model;
+
     /// <summary>
     /// Runs the application state machine: each reported state change reruns Process, which starts
     /// the step for the current state.
@@ -22,8 +24,8 @@ namespace SelreVik.ModStation.DarkFlat.Application.Handler
         {
             Bindings = new List<CommandBinding>
             {
-                new CommandBinding( Commands.Upgrade, OnUpgrade ),
-                new CommandBinding( Commands.DownloadUpgrade, OnDownloadUpgrade )
+                new CommandBinding( Dravaza.Application.Commands.Upgrade, OnUpgrade ),
+                new CommandBinding( Dravaza.Application.Commands.DownloadUpgrade, OnDownloadUpgrade )
             };
         }
 

@@ -1,12 +1,13 @@
 using System.Collections.Generic;
 using System.Windows.Input;
 using Dravaza.Application.Handler;
-using Storage = SelreVik.ModStation.Background.Configurations.Storage;
 using States = SelreVik.ModStation.Background.Configurations.Model.States;
 using Status = SelreVik.ModStation.DarkFlat.Configurations.Status;
 
 namespace SelreVik.ModStation.DarkFlat.Configurations.Handler
 {
+    using Storage = SelreVik.ModStation.Background.Configurations.Storage;
+
     /// <summary>
     /// Drives the configuration lifecycle from the status state. It loads, downloads on corruption,
     /// updates and shares, then selects a section. Errors are sent as reports and mark the view as

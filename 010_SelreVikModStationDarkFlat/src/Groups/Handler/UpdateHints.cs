@@ -3,6 +3,8 @@ using SelreVik.ModStation.Engine.Model;
 
 namespace SelreVik.ModStation.DarkFlat.Groups.Handler
 {
+   using Client = SelreVik.ModStation.Engine.Model.Client;
+
    /// <summary>
    /// Sets each tab's hint to the localized name of the matching item in the active client's
    /// configuration.

@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Input;
-using SelreVik.ModStation.Background.Configurations.Model;
+using States = SelreVik.ModStation.Background.Configurations.Model.States;
 
 
 namespace SelreVik.ModStation.DarkFlat.Menu.Command

@@ -2,9 +2,11 @@ using System;
 
 namespace SelreVik.ModStation.DarkFlat.Menu.Item
 {
-    public class Model
+    public class Model : Dravaza.Control.Model.IImageItem
     {
         public string Name;
+
+        public string Key => Name;
 
         private bool isActive;
 

@@ -7,6 +7,10 @@ namespace SelreVik.ModStation.DarkFlat.Modifications.Description {
 
   public partial class View {
 
+    public View() {
+      InitializeComponent();
+    }
+
     private void OnUrlClick(object sender, MouseButtonEventArgs e) {
       // Uses the clicked element's DataContext.
       var viewModel = (sender as FrameworkElement)?.DataContext as Item.ViewModel;

@@ -3,10 +3,11 @@ using System.Collections.Generic;
 using SelreVik.ModStation.DarkFlat.Configurations;
 using SelreVik.ModStation.Engine.Model;
 using States = SelreVik.ModStation.Background.Modifications.Model.States;
-using Storage = SelreVik.ModStation.Background.Modifications.Storage;
 
 namespace SelreVik.ModStation.DarkFlat.Modifications.Handler
 {
+    using Storage = SelreVik.ModStation.Background.Modifications.Storage;
+
     /// <summary>
     /// Carries out the work for each installation state the view enters and keeps the main menu in
     /// step.

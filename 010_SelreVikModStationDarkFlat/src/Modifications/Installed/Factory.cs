@@ -14,6 +14,8 @@ using ViewModel = SelreVik.ModStation.DarkFlat.Modifications.Installed.ViewModel
 
 namespace SelreVik.ModStation.DarkFlat.Modifications.Installed
 {
+    using Client = SelreVik.ModStation.Engine.Model.Client;
+
     /// <summary>
     /// Builds the installed-modifications view from configuration and actual modifications, and
     /// produces the clipboard report and the lists of names outside the configured groups.

@@ -13,6 +13,8 @@ using SelreVik.ModStation.Modification.Model;
 
 namespace SelreVik.ModStation.DarkFlat.Modifications.Item
 {
+    using Client = SelreVik.ModStation.Engine.Model.Client;
+
     public static class Factory
     {
         /// <summary>

@@ -1,4 +1,7 @@
 namespace SelreVik.ModStation.DarkFlat.Modifications.Uninstall {
   public partial class View {
+    public View() {
+      InitializeComponent();
+    }
   }
 }

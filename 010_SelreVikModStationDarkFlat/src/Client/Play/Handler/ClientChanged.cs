@@ -1,5 +1,5 @@
 using Dravaza.Application;
-using SelreVik.ModStation.Background.Configurations.Model;
+using States = SelreVik.ModStation.Background.Configurations.Model.States;
 
 namespace SelreVik.ModStation.DarkFlat.Client.Play.Handler
 {

@@ -1,8 +1,9 @@
 using System.Collections.ObjectModel;
-using Model = SelreVik.ModStation.Configuration.Model.Item;
 
 namespace SelreVik.ModStation.DarkFlat.Modifications.Installed.Item
 {
+    using Model = SelreVik.ModStation.Configuration.Model.Item;
+
     /// <summary>
     /// A category or modification node. Its children are the nested nodes kept by Factory.
     /// </summary>
