@@ -1,6 +1,5 @@
 using System;
 using Dravaza.Application.Handler;
-using Dravaza.Control.Extension;
 
 namespace SelreVik.ModStation.DarkFlat.Application
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Dravaza.Control.Extension;
 
 namespace SelreVik.ModStation.DarkFlat.Clients
 {

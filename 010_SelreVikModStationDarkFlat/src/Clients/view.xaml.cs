@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 
-using SelreVik.ModStation.Engine.Extension;
 
 
 namespace SelreVik.ModStation.DarkFlat.Clients

@@ -5,8 +5,6 @@ using System.Windows.Input;
 
 namespace SelreVik.ModStation.DarkFlat.Group
 {
-	using ViewModel = SelreVik.ModStation.DarkFlat.Modifications.Item.ViewModel;
-
 	/// <summary>
 	/// Логика взаимодействия для View.xaml
 	/// </summary>
@@ -42,7 +40,7 @@ namespace SelreVik.ModStation.DarkFlat.Group
 		{
 			// The buttons sit in the template Grid, whose DataContext is the item ViewModel. Any
 			// other parent gives null, and the click does nothing.
-			var model = ((sender as FrameworkElement)?.Parent as FrameworkElement)?.DataContext as ViewModel;
+			var model = ((sender as FrameworkElement)?.Parent as FrameworkElement)?.DataContext as Modifications.Item.ViewModel;
 			if (model != null)
 			{
 				model.IsExpanded = !model.IsExpanded;
@@ -61,7 +59,7 @@ namespace SelreVik.ModStation.DarkFlat.Group
 
 		private void OnMouseEnter(object sender, MouseEventArgs e)
 		{
-			var model = ((sender as FrameworkElement)?.Parent as FrameworkElement)?.DataContext as ViewModel;
+			var model = ((sender as FrameworkElement)?.Parent as FrameworkElement)?.DataContext as Modifications.Item.ViewModel;
 			if (model != null)
 			{
 				// Hovering selects the item. Through the two-way IsSelected binding, this also
@@ -72,7 +70,7 @@ namespace SelreVik.ModStation.DarkFlat.Group
 
 		private void SwitchStatus(object sender)
 		{
-			var model = ((sender as FrameworkElement)?.Parent as FrameworkElement)?.DataContext as ViewModel;
+			var model = ((sender as FrameworkElement)?.Parent as FrameworkElement)?.DataContext as Modifications.Item.ViewModel;
 			// Read-only or disabled items are never toggled, whether the row or the checker button
 			// is clicked.
 			if (model != null && !model.IsReadOnly && model.IsEnabled)

@@ -1,4 +1,3 @@
-using Dravaza.Control.Data.Property;
 
 namespace SelreVik.ModStation.DarkFlat.Application.Status
 {

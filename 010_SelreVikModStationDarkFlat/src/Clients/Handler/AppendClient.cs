@@ -1,6 +1,4 @@
 using System.Windows;
-using Dravaza.Control.Extension;
-using Dravaza.Extension;
 
 namespace SelreVik.ModStation.DarkFlat.Clients.Handler
 {

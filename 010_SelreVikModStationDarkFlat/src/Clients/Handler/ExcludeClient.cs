@@ -1,7 +1,5 @@
 using System.Windows;
 using System.Windows.Input;
-using Dravaza.Control.Extension;
-using Dravaza.Extension;
 
 namespace SelreVik.ModStation.DarkFlat.Clients.Handler
 {

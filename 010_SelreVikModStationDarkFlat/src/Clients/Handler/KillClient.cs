@@ -4,8 +4,6 @@ using System.Windows;
 using System.Windows.Input;
 using Dravaza;
 using Dravaza.Application.Handler;
-using Dravaza.Control.Extension;
-using Dravaza.Extension;
 
 namespace SelreVik.ModStation.DarkFlat.Clients.Handler
 {
@@ -64,7 +62,7 @@ namespace SelreVik.ModStation.DarkFlat.Clients.Handler
 					}
 				}
 			}
-			catch(Exception error)
+			catch(System.Exception error)
 			{
 				// Errors are logged and not rethrown, so the handler may not run.
 				Logger.Log(new ApplicationException("KillClient failed", error));

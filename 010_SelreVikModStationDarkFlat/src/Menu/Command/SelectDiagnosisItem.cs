@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Input;
-using Dravaza.ModStation;
+using static Dravaza.ModStation;
 
 
 namespace SelreVik.ModStation.DarkFlat.Menu.Command

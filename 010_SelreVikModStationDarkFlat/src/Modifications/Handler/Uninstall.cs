@@ -38,7 +38,7 @@ namespace SelreVik.ModStation.DarkFlat.Modifications.Handler
                     Show(new DarkFlat.Modifications.Uninstall.View {DataContext = client}, OnOk, OnCancel);
                 }
             }
-            catch (Exception e)
+            catch (System.Exception e)
             {
                 // Failures are logged and not rethrown. Client stays set if showing fails after
                 // the assignment.

@@ -56,7 +56,7 @@ namespace SelreVik.ModStation.DarkFlat.Modifications.Item
                     }
                 }
             }
-            catch (Exception e)
+            catch (System.Exception e)
             {
                 viewModel = null;
 
@@ -158,9 +158,9 @@ namespace SelreVik.ModStation.DarkFlat.Modifications.Item
                         Patch   = Engine.Factory.Model.Modifications.File .Generate(item.Patches[realm], transactions)
                     };
                 }
-                catch (Exception e)
+                catch (System.Exception e)
                 {
-                    throw new Exception($"Path of '{item.Name}' item is incorrect", e);
+                    throw new System.Exception($"Path of '{item.Name}' item is incorrect", e);
                 }
             }
 
