@@ -168,12 +168,12 @@ namespace SelreVik.ModStation.Background
         /// <summary>
         /// The common.
         /// </summary>
-        public Progress Common = new Progress();
+        public Progress Common { get; } = new Progress();
 
         /// <summary>
         /// The download.
         /// </summary>
-        public Progress Download = new Progress();
+        public Progress Download { get; } = new Progress();
 
         /// <summary>
         /// A percent of processing.
