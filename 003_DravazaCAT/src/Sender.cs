@@ -2,8 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Collections.Generic;
 
-using Dravaza.Application.Extensions;
-
 using Dravaza.CAT.Model;
 using Dravaza.CAT.Command;
 
@@ -82,7 +80,7 @@ namespace Dravaza.CAT
                 // 5. Done
                 isSucceded = true;
             }
-            catch (Exception ex)
+            catch (System.Exception ex)
             {
                 Logger.Log(ex);
             }
