@@ -1,11 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
 using Xunit;
-using Model = Dravaza.Control.Model;
-using ViewModel = Dravaza.Control.ViewModel;
-
 namespace SelreVik.ModStation.Tests.Control
 {
+    using Model = global::Dravaza.Control.Model;
+    using ViewModel = global::Dravaza.Control.ViewModel;
+
     public class ControlTests
     {
         private static Model.ImageItems<Model.ImageItem> Items(out Model.ImageItem a, out Model.ImageItem b, out Model.ImageItem c)
