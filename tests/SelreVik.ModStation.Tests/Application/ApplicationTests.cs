@@ -56,22 +56,25 @@ namespace SelreVik.ModStation.Tests.Application
         [Fact]
         public void NestedLocksRaiseOneContainerChangedAfterTheLast()
         {
-            var notifier = new global::Dravaza.Application.ContainerChangedNotifier();
-            int raised = 0;
-            notifier.ContainerChanged += () => ++raised;
-
-            using (new global::Dravaza.Application.ContainerChangedLocker(notifier))
+            var modifications = new global::SelreVik.ModStation.Modification.Model.Modifications
             {
-                using (new global::Dravaza.Application.ContainerChangedLocker(notifier))
-                    notifier.NotifyContainerChanged();
-                notifier.NotifyContainerChanged();
+                Files = new global::SelreVik.ModStation.Modification.Model.Modifications.FileCollection { Expected = new global::SelreVik.Model.Files(), Actual = new global::SelreVik.Model.Files() },
+            };
+            int raised = 0;
+            modifications.ContainerChanged += () => ++raised;
+
+            using (new global::Dravaza.Application.ContainerChangedLocker(modifications))
+            {
+                using (new global::Dravaza.Application.ContainerChangedLocker(modifications))
+                    modifications.Reset();
+                modifications.Reset();
                 Assert.Equal(0, raised);
             }
             Assert.Equal(1, raised);
 
-            using (new global::Dravaza.Application.ContainerChangedLocker(notifier)) { }
+            using (new global::Dravaza.Application.ContainerChangedLocker(modifications)) { }
             Assert.Equal(1, raised);
-            notifier.NotifyContainerChanged();
+            modifications.Reset();
             Assert.Equal(2, raised);
         }
 
