@@ -95,7 +95,7 @@ namespace SelreVik.ModStation.Background.Configurations
             Corrupted = LoadError,
 
             /// <summary>
-            /// Wait.
+            /// Wait: stopped until the user tries again (a value of its own after the alias above).
             /// </summary>
             WaitUser = ShareError + 1,
 
@@ -105,8 +105,8 @@ namespace SelreVik.ModStation.Background.Configurations
             Done = Updated,
 
             // The names the UI (DarkFlat) reads, joined by what it does on them.
-            Initialized = Load,
-            Saved = Load,
+            Initialized = Load,    // the application is ready, so the cache is loaded
+            Saved = Load,          // the update is written, so the cache is loaded again
             NotDownloaded = DownloadError,
             NotUpdated = UpdateError,
             NotShared = ShareError,
