@@ -5,6 +5,8 @@ namespace SelreVik.ModStation.Background.Configurations
     using System.Xml.Serialization;
 
     using Dravaza;
+    using Exception = System.Exception;
+    using ModStation = global::SelreVik.ModStation;
     using Dravaza.Application.Background;
     using static Dravaza.Logger;
 
@@ -75,8 +77,9 @@ namespace SelreVik.ModStation.Background.Configurations
             try
             {
                 this.Data = e.Result as Configurations;
-                // Loaded only when not cancelled and deserialization returned data.
-                this.Status.State = !e.Cancelled && this.Data != null ? Model.States.Loaded : Model.States.LoadError;
+                // Downloaded (the UI then takes the model) only when not cancelled and
+                // deserialization returned data.
+                this.Status.State = !e.Cancelled && this.Data != null ? Model.States.Downloaded : Model.States.LoadError;
             }
             catch (Exception exception)
             {
