@@ -5,9 +5,9 @@ using Xunit;
 
 namespace SelreVik.ModStation.Tests.Configuration
 {
-    using Host = SelreVik.ModStation.Web.Host;
-    using Raw = SelreVik.ModStation.Configuration.Model.Raw;
-    using Storage = SelreVik.ModStation.Configuration.Storage;
+    using Host = global::SelreVik.ModStation.Web.Host;
+    using Raw = global::SelreVik.ModStation.Configuration.Model.Raw;
+    using Storage = global::SelreVik.ModStation.Configuration.Storage;
 
     /// <summary>
     /// The catalogue jobs of 016 (Web) and 009 (Configuration) against the stand-in of the
@@ -30,7 +30,8 @@ namespace SelreVik.ModStation.Tests.Configuration
 
         public void Dispose()
         {
-            Storage.Raw.Storage.Path = string.Empty;
+            Storage.Raw.Storage.Path = Host.Cache.Url = string.Empty;
+            global::Dravaza.Application.Current.Available = true;
             if (Directory.Exists(Root))
                 Directory.Delete(Root, true);
         }
