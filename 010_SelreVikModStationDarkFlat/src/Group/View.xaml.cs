@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using SelreVik.ModStation.DarkFlat.Modifications.Item;
 
 
 namespace SelreVik.ModStation.DarkFlat.Group
@@ -41,7 +40,7 @@ namespace SelreVik.ModStation.DarkFlat.Group
 		{
 			// The buttons sit in the template Grid, whose DataContext is the item ViewModel. Any
 			// other parent gives null, and the click does nothing.
-			var model = ((sender as FrameworkElement)?.Parent as FrameworkElement)?.DataContext as ViewModel;
+			var model = ((sender as FrameworkElement)?.Parent as FrameworkElement)?.DataContext as Modifications.Item.ViewModel;
 			if (model != null)
 			{
 				model.IsExpanded = !model.IsExpanded;
@@ -60,7 +59,7 @@ namespace SelreVik.ModStation.DarkFlat.Group
 
 		private void OnMouseEnter(object sender, MouseEventArgs e)
 		{
-			var model = ((sender as FrameworkElement)?.Parent as FrameworkElement)?.DataContext as ViewModel;
+			var model = ((sender as FrameworkElement)?.Parent as FrameworkElement)?.DataContext as Modifications.Item.ViewModel;
 			if (model != null)
 			{
 				// Hovering selects the item. Through the two-way IsSelected binding, this also
@@ -71,7 +70,7 @@ namespace SelreVik.ModStation.DarkFlat.Group
 
 		private void SwitchStatus(object sender)
 		{
-			var model = ((sender as FrameworkElement)?.Parent as FrameworkElement)?.DataContext as ViewModel;
+			var model = ((sender as FrameworkElement)?.Parent as FrameworkElement)?.DataContext as Modifications.Item.ViewModel;
 			// Read-only or disabled items are never toggled, whether the row or the checker button
 			// is clicked.
 			if (model != null && !model.IsReadOnly && model.IsEnabled)
