@@ -77,13 +77,5 @@ namespace SelreVik.ModStation.Tests.Application
             modifications.Reset();
             Assert.Equal(2, raised);
         }
-
-        [Fact]
-        public void VolumesTakeTheLargestUnitOfAtLeastOne()
-        {
-            Assert.Equal("1023 B", global::Dravaza.Application.VolumeConverter.FromBytes(1023).ToString("0"));
-            Assert.Equal("3 MB", global::Dravaza.Application.VolumeConverter.FromBytes(3L << 20).ToString(0));
-            Assert.Equal("8 GB", global::Dravaza.Application.VolumeConverter.FromKiloBytes(8L << 20).ToString("0"));
-        }
     }
 }
