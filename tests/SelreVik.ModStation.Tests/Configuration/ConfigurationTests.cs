@@ -59,15 +59,15 @@ namespace SelreVik.ModStation.Tests.Configuration
         {
             using (var host = new WebClient())
             {
-                Host.Initialize(null, Stub + "/ModStation.xml", null);
+                Host.Initialize(null, Stub + "/Dravaza.ModStation.xml", null);
                 Host.Load(host);
-                Assert.Equal("stubs/configuration/cache", Host.Cache.Url);
+                Assert.Equal("../configuration/cache", Host.Cache.Url);
                 Assert.True(global::Dravaza.Application.Current.Available);
                 Assert.Equal("1.0.0.0", global::Dravaza.Application.Current.Upgrade.Version);
                 Assert.Equal(Root + "/.Upgrade/SelreVik.ModStation.Setup.exe", global::Dravaza.Application.Current.Upgrade.Path);
 
                 Host.Cache.Url = string.Empty;
-                Host.Initialize(null, Stub + "/ModStation.xml", "0.9");
+                Host.Initialize(null, Stub + "/Dravaza.ModStation.xml", "0.9");
                 Host.Load(host);
                 Assert.False(global::Dravaza.Application.Current.Available);
                 Assert.Equal("0.9", global::Dravaza.Application.Current.Upgrade.Version);
