@@ -38,21 +38,6 @@ namespace Dravaza
       }
     }
 
-    public static void Trace(string message)
-    {
-      Console.Write(message);
-    }
-
-    public static void TraceLine(string message)
-    {
-      Console.WriteLine(message);
-    }
-
-    public static void Trace(System.Exception exception)
-    {
-      Log(exception);
-    }
-
     /// <summary>
     /// Zips the log beside it and gives the archive's path with the exception metrics.
     /// </summary>

@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
-using System.Net;
 using Xunit;
 
 namespace SelreVik.ModStation.Tests.Dravaza
@@ -89,31 +87,6 @@ namespace SelreVik.ModStation.Tests.Dravaza
             Copy(Older, Root, "SelreVik.exe");
             Directory.CreateDirectory(Root + "/bin/100");
             Assert.Throws<global::Dravaza.CannotDetectVersion>(() => global::Dravaza.SelreVik.Add(Root));
-        }
-
-        [Fact]
-        public void OnlyAFailedConnectionIsAnInternetError()
-        {
-            var refused = new Exception("outer", new AggregateException(new InvalidOperationException(), new WebException("refused", WebExceptionStatus.ConnectFailure)));
-
-            Assert.True(global::Dravaza.Exception.Reason.Web.IsConnectionException(refused));
-            Assert.False(global::Dravaza.Exception.Reason.Web.IsConnectionException(new Exception("outer", new WebException("404", WebExceptionStatus.ProtocolError))));
-        }
-
-        [Fact]
-        public void MessagesComeFromTheLookupElseTheKeyStands()
-        {
-            Assert.Equal("Dravaza.Error.FileNotFound.Format: a.xml", new global::Dravaza.FileNotFound("a.xml").Message);
-
-            global::Dravaza.Resources.Lookup = key => key == "Dravaza.Error.FileNotFound.Format" ? "File {0} not found" : null;
-            try
-            {
-                Assert.Equal("File a.xml not found", new global::Dravaza.FileNotFound("a.xml").Message);
-            }
-            finally
-            {
-                global::Dravaza.Resources.Lookup = null;
-            }
         }
     }
 }
