@@ -4,7 +4,7 @@ using System.Xml.Linq;
 namespace Dravaza
 {
   /// <summary>
-  /// Encodings by name; no name means UTF-8 without a byte order mark.
+  /// Encodings by name; no name means UTF-8. UTF-8 is written without a byte order mark.
   /// </summary>
   public static class Encoder
   {
@@ -12,7 +12,9 @@ namespace Dravaza
 
     public static Encoding Select(string name)
     {
-      return string.IsNullOrEmpty(name) ? Default : Encoding.GetEncoding(name);
+      Encoding encoding = string.IsNullOrEmpty(name) ? Default : Encoding.GetEncoding(name);
+
+      return encoding.CodePage == Default.CodePage ? Default : encoding;
     }
 
     public static Encoding Select(Encoding encoding)
