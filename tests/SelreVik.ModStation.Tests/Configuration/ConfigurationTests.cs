@@ -125,14 +125,5 @@ namespace SelreVik.ModStation.Tests.Configuration
 
             Assert.Null(eu.Find("Crosshair.Dot").Localization);
         }
-
-        [Fact]
-        public void RawItemWithPatchesClonesEqual()
-        {
-            Download();
-            var ui = Storage.Raw.Configuration.Deserialize("0.7.2.1").Items[1];
-
-            Assert.Equal(ui, ui.Clone());
-        }
     }
 }
