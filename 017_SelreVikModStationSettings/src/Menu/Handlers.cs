@@ -1,12 +1,7 @@
 namespace SelreVik.ModStation.Settings.Menu
 {
-    public class Handlers : System.IDisposable
+    public class Handlers
     {
         public Handler.ItemProcessor ItemProcessor;
-
-        public void Dispose()
-        {
-            ItemProcessor.Dispose();
-        }
     }
 }

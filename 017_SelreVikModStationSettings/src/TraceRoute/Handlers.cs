@@ -1,12 +1,7 @@
 namespace SelreVik.ModStation.Settings.TraceRoute
 {
-    public class Handlers : System.IDisposable
+    public class Handlers
     {
         public Handler.Tracer Tracer;
-
-        public void Dispose()
-        {
-            Tracer.Dispose();
-        }
     }
 }

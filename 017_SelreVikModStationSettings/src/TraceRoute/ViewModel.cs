@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Linq;
 using System.Text;
+using System.Windows.Input;
 using Host = SelreVik.ModStation.Web.Host;
 using TraceRouteModel = SelreVik.ModStation.Background.TraceRoute.Model;
 
@@ -8,7 +9,7 @@ namespace SelreVik.ModStation.Settings.TraceRoute
 {
     /// <summary>
     /// Shows the route model's state and what the trace found; both are read again on each state
-    /// change.
+    /// change, and the Trace button asks again whether it can run.
     /// </summary>
     public class ViewModel : INotifyPropertyChanged
     {
@@ -75,6 +76,7 @@ namespace SelreVik.ModStation.Settings.TraceRoute
         private void OnStateChanged(object sender, TraceRouteModel.States e)
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(string.Empty));
+            CommandManager.InvalidateRequerySuggested();
         }
     }
 }
