@@ -272,8 +272,8 @@ namespace SelreVik.ModStation.DarkFlat.Configurations.Handler
 
         private void Loaded()
         {
-            // A first start ends in Done and any other start ends in Updated. In Process, only
-            // Updated leads to Done().
+            // A first start ends in Done and any other start ends in Updated; Done is Updated, so
+            // either leads to Done() in Process.
             if (IsFirstStart)
             {
                 State = States.Done;
