@@ -3,7 +3,8 @@ using System.IO;
 namespace Dravaza.Storage
 {
   /// <summary>
-  /// A copy of a folder beside it, taken before a change, put back on failure, dropped on success.
+  /// A folder moved aside before a change, so the change starts from an empty folder; put back on
+  /// failure, dropped on success.
   /// </summary>
   public static class Backups
   {
@@ -14,7 +15,7 @@ namespace Dravaza.Storage
       if (!string.IsNullOrEmpty(path))
       {
         Folder.Remove(path + Extension);
-        Copy(path, Folder.Create(path + Extension));
+        Directory.Move(Folder.Create(path), path + Extension);
       }
     }
 
@@ -32,22 +33,6 @@ namespace Dravaza.Storage
       if (!string.IsNullOrEmpty(path))
       {
         Folder.Remove(path + Extension);
-      }
-    }
-
-    private static void Copy(string from, string to)
-    {
-      if (Folder.Exists(from))
-      {
-        foreach (string folder in Directory.GetDirectories(from))
-        {
-          Copy(folder, Folder.Create(System.IO.Path.Combine(to, System.IO.Path.GetFileName(folder))));
-        }
-
-        foreach (string file in Directory.GetFiles(from))
-        {
-          System.IO.File.Copy(file, System.IO.Path.Combine(to, System.IO.Path.GetFileName(file)));
-        }
       }
     }
   }

@@ -120,38 +120,61 @@ namespace SelreVik.ModStation.Tests.Engine
         }
 
         /// <summary>
-        /// As Install.Transactions does for an enabled item: its package and patch, then the
-        /// addition of the configuration, into a made-up client's mods folder.
+        /// As 008's Installer: Backup, the planned steps, then Apply, or Restore after a failure,
+        /// into a made-up client of the stand-in's version.
         /// </summary>
         [Fact]
-        public void InstallStepsDownloadUnpackPatchAndAdd()
+        public void InstallStartsFromAnEmptyModsFolderAndAFailedOneLeavesItAsItWas()
         {
             Download();
-            var configuration = Storage.Configurations.Deserialize()["0.7.3.1"];
-            var url = Host.Combine("0.7.3.1");
-            var cachePath = Cache.Combine("0.7.3.1");
             var clientPath = Root + "/client/bin/1";
             var modsPath = clientPath + "/res_mods";
             Write(clientPath + "/res/engine_config.xml", "<engine_config.xml><customization><currentRealm>RU</currentRealm></customization></engine_config.xml>");
-            var mods = new Dictionary<string, Mod>();
+            var client = new Client(new Game.Client { Version = "0.7.3.1", Realm = "RU", Executables = new Game.Executables(), Runner = new Game.Executable(), Extensions = new Game.Extensions { Path = clientPath } });
+            client.Configuration = Storage.Configurations.Deserialize()["0.7.3.1"];
+            var selected = new ModStation.Modification.Model.Modifications();
             foreach (var name in new[] { "Crosshair.Dot", "UI.Clock" })
-                mods[name] = new Mod { Name = name, Enabled = true };
-            var steps = new Steps();
+                selected.Add(new Mod
+                {
+                    Name = name,
+                    Enabled = true,
+                    Package = ModStation.Engine.Factory.Model.Modifications.Files.Generate(client.Configuration.Path(client.Realm, name), client.Transactions),
+                    Patch = ModStation.Engine.Factory.Model.Modifications.File.Generate(client.Configuration.Patch(client.Realm, name), client.Transactions),
+                });
+            var dot = selected.First(x => x.Name == "Crosshair.Dot");
+            client.Modifications = new ModStation.Engine.Model.Modifications();
+            // The setter raises its change on the WPF application's dispatcher, which Mono has not.
+            typeof(ModStation.Engine.Model.Modifications).GetField("selected", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(client.Modifications, selected);
+            Action install = () =>
+            {
+                ModStation.Engine.Storage.Modifications.Backup(client);
+                try
+                {
+                    Execute(ModStation.Engine.Factory.Model.Install.Transactions.Generate(client, host, CancellationToken.None));
+                    ModStation.Engine.Storage.Modifications.Apply(client);
+                }
+                catch
+                {
+                    ModStation.Engine.Storage.Modifications.Restore(client);
+                    throw;
+                }
+            };
 
-            Install.Package.Generate(url, cachePath, modsPath, "UI.Clock", new Mod.Files { new Mod.File { Path = "Packages/UI.Clock.zip" } }, steps, host, CancellationToken.None);
-            Install.Patch.Generate(url, cachePath, clientPath, modsPath, "UI.Clock", new Mod.File { Path = "Patches/UI.Clock.xml" }, steps, host, CancellationToken.None);
-            Install.Additions.Generate(url, cachePath, modsPath, configuration.Additions, mods, steps, CancellationToken.None);
-            Execute(steps);
+            install();
+            Assert.True(File.Exists(modsPath + "/gui/dot_clock.xml"));
+            dot.Enabled = false;
+            install();
 
-            Assert.Equal(new[] { "Load", "Unpack", "Load", "PatchUp", "Copy" }, steps.Select(x => x.GetType().Name));
+            Assert.False(File.Exists(modsPath + "/gui/crosshair/dot.xml"));
+            Assert.False(File.Exists(modsPath + "/gui/dot_clock.xml"));
             Assert.True(File.Exists(modsPath + "/gui/clock.xml"));
             Assert.Contains("<showClock>true</showClock>", File.ReadAllText(modsPath + "/engine_config.xml"));
-            Assert.Equal(File.ReadAllText(Cache.Combine("0.7.3.1", "Additions/Dot.Clock.xml")), File.ReadAllText(modsPath + "/gui/dot_clock.xml"));
 
-            mods.Remove("UI.Clock");
-            var none = new Steps();
-            Install.Additions.Generate(url, cachePath, modsPath, configuration.Additions, mods, none, CancellationToken.None);
-            Assert.Empty(none);
+            dot.Enabled = true;
+            dot.Package = ModStation.Engine.Factory.Model.Modifications.Files.Generate(new List<string> { "Packages/Missing.zip" }, client.Transactions);
+            Assert.ThrowsAny<Exception>(install);
+            Assert.Equal(new[] { "engine_config.xml", "gui/clock.xml" }, Directory.GetFiles(modsPath, "*", SearchOption.AllDirectories).Select(x => x.Substring(modsPath.Length + 1)).OrderBy(x => x));
+            Assert.False(Directory.Exists(modsPath + ".backup"));
         }
 
         [Fact]
