@@ -22,7 +22,7 @@ namespace Dravaza.Application
                     return;
                 changed = false;
             }
-            ContainerChanged?.Invoke();
+            RaiseContainerChanged();
         }
 
         public void NotifyContainerChanged()
@@ -35,7 +35,30 @@ namespace Dravaza.Application
                     return;
                 }
             }
-            ContainerChanged?.Invoke();
+            RaiseContainerChanged();
+        }
+
+        /// <summary>
+        /// Subscribers are views, so ContainerChanged reaches them on the application's thread, as
+        /// the engine's other model events do; without a WPF application (Mono has no
+        /// PresentationFramework to load) it is raised directly.
+        /// </summary>
+        void RaiseContainerChanged()
+        {
+            if (System.Array.Exists(System.AppDomain.CurrentDomain.GetAssemblies(), assembly => assembly.GetName().Name == "PresentationFramework"))
+                RaiseOnApplicationThread();
+            else
+                ContainerChanged?.Invoke();
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        void RaiseOnApplicationThread()
+        {
+            var dispatcher = System.Windows.Application.Current?.Dispatcher;
+            if (dispatcher == null)
+                ContainerChanged?.Invoke();
+            else
+                dispatcher.Invoke(() => ContainerChanged?.Invoke());
         }
 
         public event NotifyContainerChangedEventHandler ContainerChanged;
