@@ -64,22 +64,15 @@ namespace SelreVik.ModStation.Background.Modifications
             /// </summary>
             Corrupted,
 
-            /// <summary>
-            /// Clear: the install is over, until the user continues.
-            /// </summary>
-            Clear,
-
-            /// <summary>
-            /// Initialization.
-            /// </summary>
-            Initialization,
-
-            // The names the UI (DarkFlat) reads, joined by what it does on them.
+            // The names the UI (DarkFlat) reads, joined by what it does on them: the states the
+            // page is computed in also give the main menu its Normal items back.
             Idle = Unknown,
             Unmodified = Ready,
             None = Ready,
+            Clear = Ready,
             Modified = Changed,
             Other = Changed,
+            Initialization = Changed,
             Downloading = Installing,
             Canceled = CancelledByUser,
             Aborted = InternetError,
