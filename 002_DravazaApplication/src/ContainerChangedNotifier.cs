@@ -38,6 +38,9 @@ namespace Dravaza.Application
             RaiseContainerChanged();
         }
 
+        // The WPF application class loads PresentationFramework before any model exists.
+        static readonly bool IsWpfLoaded = System.Array.Exists(System.AppDomain.CurrentDomain.GetAssemblies(), assembly => assembly.GetName().Name == "PresentationFramework");
+
         /// <summary>
         /// Subscribers are views, so ContainerChanged reaches them on the application's thread, as
         /// the engine's other model events do; without a WPF application (Mono has no
@@ -45,7 +48,7 @@ namespace Dravaza.Application
         /// </summary>
         void RaiseContainerChanged()
         {
-            if (System.Array.Exists(System.AppDomain.CurrentDomain.GetAssemblies(), assembly => assembly.GetName().Name == "PresentationFramework"))
+            if (IsWpfLoaded)
                 RaiseOnApplicationThread();
             else
                 ContainerChanged?.Invoke();
