@@ -4,8 +4,8 @@ namespace SelreVik.ModStation.Background
     using System.ComponentModel;
 
     /// <summary>
-    /// View model of a background job: relays every change of its progress model as a change of
-    /// Model, so bindings on Model's members read the new values.
+    /// View model of a background job: relays the changes of its progress model that the views
+    /// show as a change of Model, so bindings on Model's members read the new values.
     /// </summary>
     public class ViewModel : INotifyPropertyChanged, IDisposable
     {
@@ -67,30 +67,17 @@ namespace SelreVik.ModStation.Background
         {
             if (model != null)
             {
-                foreach (var progress in new[] { model.Common, model.Download })
-                {
-                    if (attach)
-                    {
-                        progress.TotalChanged += this.OnModelChanged;
-                        progress.ProcessingChanged += this.OnModelChanged;
-                        progress.ProcessedChanged += this.OnModelChanged;
-                    }
-                    else
-                    {
-                        progress.TotalChanged -= this.OnModelChanged;
-                        progress.ProcessingChanged -= this.OnModelChanged;
-                        progress.ProcessedChanged -= this.OnModelChanged;
-                    }
-                }
-
+                // Only what the status views show of Model: its path and the common progress.
                 if (attach)
                 {
-                    model.IsProlongedChanged += this.OnModelChanged;
+                    model.Common.TotalChanged += this.OnModelChanged;
+                    model.Common.ProcessedChanged += this.OnModelChanged;
                     model.PathChanged += this.OnModelChanged;
                 }
                 else
                 {
-                    model.IsProlongedChanged -= this.OnModelChanged;
+                    model.Common.TotalChanged -= this.OnModelChanged;
+                    model.Common.ProcessedChanged -= this.OnModelChanged;
                     model.PathChanged -= this.OnModelChanged;
                 }
             }
