@@ -17,7 +17,7 @@ namespace SelreVik.ModStation
             Language.Languages = new System.Collections.Generic.List<Dravaza.Application.Model.Language>()
             {
                 new Dravaza.Application.Model.Language("en-US", "English", Language.Find("/Resources/lang.en-US.xaml")),
-                new Dravaza.Application.Model.Language("ru-RU", "Русский", new ResourceDictionary { Source = new System.Uri("/Resources/lang.ru-RU.xaml", UriKind.Relative) })
+                new Dravaza.Application.Model.Language("ru-RU", "Русский", Language.Find("/Resources/lang.ru-RU.xaml"))
             };
             // Configuration: a cache address and /VERSION:x from the command line
             Factory.Parse(e.Args, out var cacheUrl, out var preferredVersion);
