@@ -31,13 +31,13 @@ namespace SelreVik.ModStation.Settings
             /// </summary>
             public static void Process(string argument)
             {
-                Initialize();
-
                 if (string.Equals(argument, TraceRoute, StringComparison.OrdinalIgnoreCase))
                 {
                     Menu.Context.View.Select(Menu.Factory.TraceRoute);
                     Trace.Execute(null, Settings.TraceRoute.Context.View);
                 }
+                else
+                    Initialize();
             }
         }
     }

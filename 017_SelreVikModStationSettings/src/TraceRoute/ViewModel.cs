@@ -22,7 +22,7 @@ namespace SelreVik.ModStation.Settings.TraceRoute
         /// </summary>
         public ViewModel()
         {
-            Dravaza.Application.Language.CurrentChanged += (sender, e) => OnStateChanged(sender, model?.State ?? default);
+            Dravaza.Application.Language.CurrentChanged += (sender, e) => OnStateChanged(sender, default);
         }
 
         public TraceRouteModel Model
