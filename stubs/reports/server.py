@@ -61,7 +61,7 @@ def upload(body, headers):
         data, filename = fields["artifacts_file"]
     except KeyError as missing:
         raise Refused(400, "upload lacks %s" % missing)
-    if sessions.get(session) is None or sessions[session] != hw_id:
+    if sessions.get(session) != hw_id:
         raise Refused(403, "unknown session %s for hw_id %s" % (session, hw_id))
     if hashlib.sha1(data).hexdigest() != file_hash:
         raise Refused(400, "file_hash %s is not the SHA-1 of the file" % file_hash)

@@ -12,14 +12,7 @@ namespace SelreVik.ModStation.Tests.Application
         public ApplicationTests()
         {
             Directory.CreateDirectory(Data);
-            try
-            {
-                Current.Initialize(Guid.NewGuid(), new global::Dravaza.Application.Model.AssemblyInfo(typeof(ApplicationTests).Assembly), Data);
-            }
-            catch (System.Exception)
-            {
-                // The shell (main window, message box, handlers) needs WPF, which Mono has not.
-            }
+            Helpers.Initialize(typeof(ApplicationTests), Data);
         }
 
         public void Dispose()

@@ -61,14 +61,7 @@ namespace SelreVik.ModStation.Tests.Background
         [Fact]
         public void CheckInvitesToTheUpgradeOnceThenDownloadsItAndStopsWhenUnavailable()
         {
-            try
-            {
-                Current.Initialize(Guid.NewGuid(), new global::Dravaza.Application.Model.AssemblyInfo(typeof(BackgroundTests).Assembly), Root);
-            }
-            catch (System.Exception)
-            {
-                // The shell needs WPF; the running executable is known before it.
-            }
+            Helpers.Initialize(typeof(BackgroundTests), Root);
 
             var index = Path.Combine(Root, "ModStation.xml");
             File.WriteAllText(index, "<ModStation><Configurations>"

@@ -18,14 +18,7 @@ namespace SelreVik.ModStation.Tests.CAT
         {
             StandIn = standIn;
             Directory.CreateDirectory(Data);
-            try
-            {
-                Current.Initialize(Guid.NewGuid(), new global::Dravaza.Application.Model.AssemblyInfo(typeof(CATTests).Assembly), Data);
-            }
-            catch (System.Exception)
-            {
-                // The shell needs WPF; the id, the executable and the log path are set before it.
-            }
+            Helpers.Initialize(typeof(CATTests), Data);
         }
 
         public void Dispose()

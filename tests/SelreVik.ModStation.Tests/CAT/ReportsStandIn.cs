@@ -24,10 +24,7 @@ namespace SelreVik.ModStation.Tests.CAT
 
         public ReportsStandIn()
         {
-            var root = Directory.GetCurrentDirectory();
-            while (!File.Exists(Path.Combine(root, "stubs/reports/server.py")))
-                root = Path.GetDirectoryName(root);
-            process = Process.Start(new ProcessStartInfo("python3", $"\"{root}/stubs/reports/server.py\" 0 {Folder}") { UseShellExecute = false, RedirectStandardOutput = true });
+            process = Process.Start(new ProcessStartInfo("python3", $"\"{Helpers.Find("stubs/reports")}/server.py\" 0 {Folder}") { UseShellExecute = false, RedirectStandardOutput = true });
             var port = process.StandardOutput.ReadLine().Split(':').Last();
             Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
             // Mono reads http_proxy once: read it again, in case a request went out before.

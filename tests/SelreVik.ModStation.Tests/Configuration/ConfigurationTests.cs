@@ -18,9 +18,7 @@ namespace SelreVik.ModStation.Tests.Configuration
     {
         private const string Root = "ConfigurationTests.tmp";
 
-        private static readonly string Stub = Find("stubs/configuration");
-
-        private static string Find(string path) => Directory.Exists(path) ? path : Find("../" + path);
+        private static readonly string Stub = Helpers.Find("stubs/configuration");
 
         public ConfigurationTests()
         {
@@ -36,22 +34,11 @@ namespace SelreVik.ModStation.Tests.Configuration
                 Directory.Delete(Root, true);
         }
 
-        /// <summary>
-        /// What the Background downloader and the Engine's load steps do: the index, each
-        /// version's transactions, then the version files those transactions name.
-        /// </summary>
         private static void Download()
         {
             Host.Initialize(Stub + "/cache", null, null);
             using (var host = new WebClient())
-            {
-                Web.Configurations.Download(host);
-                var raw = Storage.Raw.Configurations.Deserialize();
-                Assert.Equal(3, Web.Transactions.Download(host, raw).Count);
-                foreach (var configuration in raw)
-                    foreach (var name in new[] { ".Configuration", ".Localizations", ".Additions" })
-                        host.DownloadFile(Host.Combine(configuration.Version, name), Storage.Raw.Storage.Cache.File.CreateDirectory(configuration.Version + "/" + name));
-            }
+                Helpers.Download(host);
         }
 
         [Fact]

@@ -15,7 +15,6 @@ namespace SelreVik.ModStation.Tests.Engine
     using RawLoad = global::SelreVik.ModStation.Configuration.Model.Raw.Transaction.Load;
     using Steps = global::SelreVik.ModStation.Engine.Model.Transactions;
     using Step = global::SelreVik.ModStation.Engine.Factory.Model.Transaction;
-    using Install = global::SelreVik.ModStation.Engine.Factory.Model.Install.Transaction;
     using Mod = global::SelreVik.ModStation.Modification.Model.Modification;
     using Client = global::SelreVik.ModStation.Engine.Model.Client;
     using Clients = global::SelreVik.ModStation.Engine.Model.Clients;
@@ -30,9 +29,7 @@ namespace SelreVik.ModStation.Tests.Engine
     {
         private const string Root = "EngineTests.tmp";
 
-        private static readonly string Stub = Find("stubs/configuration");
-
-        private static string Find(string path) => Directory.Exists(path) ? path : Find("../" + path);
+        private static readonly string Stub = Helpers.Find("stubs/configuration");
 
         private readonly WebClient host = new WebClient();
 
@@ -51,12 +48,6 @@ namespace SelreVik.ModStation.Tests.Engine
                 Directory.Delete(Root, true);
         }
 
-        private static void Execute(Steps steps)
-        {
-            foreach (var step in steps)
-                step.Execute().Wait();
-        }
-
         private static string Write(string path, string text)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(path));
@@ -64,17 +55,7 @@ namespace SelreVik.ModStation.Tests.Engine
             return path;
         }
 
-        /// <summary>As 008 Configurations.Downloader: index, transactions, then the planned steps.</summary>
-        private Steps Download()
-        {
-            ModStation.Web.Configurations.Download(host);
-            var values = ModStation.Web.Transactions.Download(host, Storage.Raw.Configurations.Deserialize());
-            // Listed newest first, Sort must still load 0.7.2.1 before 0.7.3.1 copies from it.
-            values.Reverse();
-            var steps = ModStation.Engine.Factory.Model.Download.Transactions.Generate(values, host, CancellationToken.None);
-            Execute(steps);
-            return steps;
-        }
+        private Steps Download() => Helpers.Download(host);
 
         [Fact]
         public void DownloadLoadsRequiredFilesAndCopiesThemFromThePreviousVersion()
@@ -99,7 +80,7 @@ namespace SelreVik.ModStation.Tests.Engine
             values[0].Add(new RawLoad { Path = "Patches/UI.Clock.xml", IsRequired = true });
 
             var steps = ModStation.Engine.Factory.Model.Update.Transactions.Generate(configurations, values, host, CancellationToken.None);
-            Execute(steps);
+            Helpers.Execute(steps);
 
             Assert.Equal(new[] { "Remove", "Load", "Load", "Load" }, steps.Select(x => x.GetType().Name));
             Assert.False(Directory.Exists(Cache.Combine("0.7.2.1")));
@@ -113,7 +94,7 @@ namespace SelreVik.ModStation.Tests.Engine
             File.Delete(Cache.Combine("Shared", "UI.png"));
 
             var steps = ModStation.Engine.Factory.Model.Shared.Transactions.Generate(Storage.Raw.Transactions.Deserialize("Shared"), host, CancellationToken.None);
-            Execute(steps);
+            Helpers.Execute(steps);
 
             Assert.Equal(5, steps.Count);
             Assert.True(File.Exists(Cache.Combine("Shared", "UI.png")));
@@ -150,7 +131,7 @@ namespace SelreVik.ModStation.Tests.Engine
                 ModStation.Engine.Storage.Modifications.Backup(client);
                 try
                 {
-                    Execute(ModStation.Engine.Factory.Model.Install.Transactions.Generate(client, host, CancellationToken.None));
+                    Helpers.Execute(ModStation.Engine.Factory.Model.Install.Transactions.Generate(client, host, CancellationToken.None));
                     ModStation.Engine.Storage.Modifications.Apply(client);
                 }
                 catch
@@ -161,7 +142,7 @@ namespace SelreVik.ModStation.Tests.Engine
             };
 
             install();
-            Assert.True(File.Exists(modsPath + "/gui/dot_clock.xml"));
+            Assert.Equal(File.ReadAllText(Cache.Combine("0.7.3.1", "Additions/Dot.Clock.xml")), File.ReadAllText(modsPath + "/gui/dot_clock.xml"));
             dot.Enabled = false;
             install();
 
