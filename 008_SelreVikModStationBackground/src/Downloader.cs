@@ -83,8 +83,7 @@ namespace SelreVik.ModStation.Background
                     transaction.ProgressChanged += this.OnTransactionProgressChanged;
 
                     // Blocks this worker thread until the transaction finishes; a fault surfaces
-                    // as an AggregateException and skips the unlock below, leaving the cache
-                    // locked.
+                    // as an AggregateException.
                     transaction.Execute().Wait();
 
                     // Processed is added only after success; the Processed setter also zeroes
@@ -92,14 +91,24 @@ namespace SelreVik.ModStation.Background
                     this.Model.Common.Processed += transaction.Size;
                     this.Model.Download.Processed += transaction.DownloadSize;
                 }
+                catch
+                {
+                    // A failed or cancelled transaction releases the cache lock before the error
+                    // leaves the batch, so later batches can lock the cache again.
+                    if (lockStorageRequired)
+                    {
+                        Locker.Unlock();
+                    }
+
+                    throw;
+                }
                 finally
                 {
                     transaction.ProgressChanged -= this.OnTransactionProgressChanged;
                 }
             }
 
-            // Reached only when every transaction succeeded; callers that catch an error must
-            // release the lock themselves.
+            // Reached only when every transaction succeeded; a failure released the lock above.
             if (lockStorageRequired && !Locker.Unlock())
             {
                 throw new CannotUnlockCache();

@@ -10,7 +10,7 @@ Start: python3 stubs/reports/server.py [PORT] [FOLDER]   (PORT 0 picks a free po
 """
 import hashlib, json, os, re, sys, tempfile, uuid
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
-from urllib.parse import urlsplit
+from urllib.parse import unquote_plus, urlsplit
 
 REQUIRED = ("app_id", "app_version", "hw_id", "instance_id", "event_type", "event_hash", "event_time")
 FLAGS = "PC configuration flags"
@@ -76,7 +76,7 @@ def upload(body, headers):
 def statistics(body, headers):
     if headers.get("Content-Type") != "application/x-www-form-urlencoded":
         raise Refused(415, "statistics are not a form")
-    pairs = [pair.partition("=")[::2] for pair in body.decode("utf-8").split("&")]
+    pairs = [tuple(unquote_plus(part) for part in pair.partition("=")[::2]) for pair in body.decode("utf-8").split("&")]
     if not pairs or pairs[-1][0] != FLAGS or not pairs[-1][1].isdigit():
         raise Refused(400, "no '%s' at the end" % FLAGS)
     if int(pairs[-1][1]) != adler32("@".join(key + ":" + value for key, value in pairs[:-1])):

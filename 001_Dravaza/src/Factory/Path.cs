@@ -136,6 +136,13 @@ namespace Dravaza.Factory
 
         int count = CommonPart.CountIdenticalCharacters(value1, value2);
 
+        // A prefix that ends inside a folder name on either side is cut back to the last
+        // separator, so "a/bc" and "a/bd" give "a", "bc", "bd".
+        if (count > 0 && ((count < value1.Length && value1[count] != System.IO.Path.AltDirectorySeparatorChar) || (count < value2.Length && value2[count] != System.IO.Path.AltDirectorySeparatorChar)))
+        {
+          count = value1.LastIndexOf(System.IO.Path.AltDirectorySeparatorChar, count - 1) + 1;
+        }
+
         return new Dravaza.Model.CommonPart
         {
           Common = Dravaza.Factory.Path.Normalize(value1.Substring(0, count)),

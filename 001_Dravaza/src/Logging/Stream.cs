@@ -95,6 +95,10 @@ namespace Dravaza.Logging
       {
         metrics = Exception.Metrics;
 
+        // A handle may hold the writer open: it is closed so its buffered lines reach the file
+        // and the file can be read, then reopened as in Trim.
+        Stream.Close();
+
         try
         {
           if (!string.IsNullOrEmpty(Stream.Path))
@@ -111,6 +115,8 @@ namespace Dravaza.Logging
         {
           Console.WriteLine(exception.ToString());
         }
+
+        Stream.Open();
       }
 
       return metrics;

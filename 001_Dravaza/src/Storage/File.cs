@@ -30,11 +30,15 @@ namespace Dravaza.Storage
     }
 
     /// <summary>
-    /// The target is deleted first because File.Move throws when the destination exists.
+    /// The target is deleted first because File.Move throws when the destination exists, unless it
+    /// is the source itself (the same path, or one that differs only in case).
     /// </summary>
     public static void Rename(string from, string to)
     {
-      Remove(to);
+      if (!IsSame(from, to))
+      {
+        Remove(to);
+      }
 
       System.IO.File.Move(from, to);
     }
@@ -60,16 +64,27 @@ namespace Dravaza.Storage
       {
         CreateDirectory(to);
 
-        File.Remove(to);
+        if (!IsSame(from, to))
+        {
+          File.Remove(to);
+        }
 
         System.IO.File.Move(from, to);
       }
       else if (!string.IsNullOrEmpty(exceptionMessage))
       {
-        throw new FileNotFoundException(exceptionMessage, to);
+        throw new FileNotFoundException(exceptionMessage, from);
       }
 
       return move;
+    }
+
+    /// <summary>
+    /// Both paths name one file, compared in full and without case as Windows does.
+    /// </summary>
+    private static bool IsSame(string path1, string path2)
+    {
+      return string.Equals(System.IO.Path.GetFullPath(path1), System.IO.Path.GetFullPath(path2), System.StringComparison.OrdinalIgnoreCase);
     }
 
     public static void Hide(string path)

@@ -166,10 +166,12 @@ namespace Dravaza.Application.Model
             MinHeight = DefaultMinHeight;
             left = bounds.Left;
             top = bounds.Top;
+            // Rect.Empty changes nothing while the state is still Normal, so it goes before the
+            // state and the saved bounds stay.
+            RestoreBounds = Rect.Empty;
             // This goes through the setter, so WindowStateChanged can fire, unlike the field
             // assignments above it.
             WindowState = windowState;
-            RestoreBounds = Rect.Empty;
         }
     }
 }

@@ -21,9 +21,9 @@ namespace Dravaza.CAT.Factory
             { 
                 Serializer.WriteObject(ms, model);
                 byte[] json = ms.ToArray();
-                // The serializer writes UTF-8 bytes, so decoding them with a different encoding
-                // can garble text that is not ASCII.
-                str = Encoder.Select(encoding).GetString(json, 0, json.Length);
+                // The serializer writes UTF-8 bytes; the chosen encoding applies when the text is
+                // sent.
+                str = Encoding.UTF8.GetString(json, 0, json.Length);
             }
 
             return str;

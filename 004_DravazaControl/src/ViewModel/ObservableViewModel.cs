@@ -41,8 +41,9 @@ namespace Dravaza.Control.ViewModel
 						Remove(e.OldItems);
 						break;
 					}
-				// A move is handled as remove then reinsert, which creates fresh wrappers at the
-				// new index.
+				// A move or a replacement is handled as remove then reinsert, which creates fresh
+				// wrappers at the new index.
+				case NotifyCollectionChangedAction.Replace:
 				case NotifyCollectionChangedAction.Move:
 					{
 						Remove(e.OldItems);

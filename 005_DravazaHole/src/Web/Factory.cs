@@ -22,7 +22,8 @@ namespace Dravaza.Hole.Web {
          // Sorting first makes both the checksum and the body independent of the input order.
          data = data.OrderBy( x => x.Key );
          var flags  = Hashsum( data );
-         var result = ToString( data, keyValueSeparator: '=', separator: "&" );
+         // Keys and values are form-encoded in the body; the checksum covers them as they are.
+         var result = ToString( data.Select( x => new KeyValuePair<string, string>( System.Net.WebUtility.UrlEncode( x.Key ), System.Net.WebUtility.UrlEncode( x.Value ) ) ), keyValueSeparator: '=', separator: "&" );
          // The checksum is appended after the sorted pairs and is not part of its own input.
          return $"{result}&PC configuration flags={flags}";
       }

@@ -42,8 +42,10 @@ namespace SelreVik.ModStation.Background.Application
                 {
                     Status.State = Model.States.Repaired;
                 }
-
-                Status.State = (Model.States) e.Result;
+                else
+                {
+                    Status.State = (Model.States) e.Result;
+                }
                 // The clients are dropped after completion so they are not held between runs.
                 Clients = null;
             }

@@ -191,8 +191,7 @@ namespace SelreVik.ModStation.Background.Modifications
         {
             try
             {
-                // Drops the partly written cache file, then releases the lock Execute could not
-                // release after a failure.
+                // Drops the partly written cache file, then makes sure the cache lock is released.
                 ModStation.Configuration.Storage.Raw.Storage.Cache.File.Remove(this.Model.Path);
                 ModStation.Configuration.Storage.Raw.Storage.Cache.Locker.Unlock();
                 ModStation.Engine.Storage.Modifications.Restore(this.Client);

@@ -26,6 +26,11 @@ namespace SelreVik.ModStation.Background.TraceRoute
         private const string PingData = "aaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaa";
 
         /// <summary>
+        /// The trace ends after this many hops, as the system's tracert does.
+        /// </summary>
+        private const int MaximumHops = 30;
+
+        /// <summary>
         /// Gets the route.
         /// </summary>
         /// <value>The route.</value>
@@ -106,7 +111,6 @@ namespace SelreVik.ModStation.Background.TraceRoute
         /// <param name="ttl">Ttl.</param>
         private List<IPAddress> Resolve(string hostNameOrAddress, int ttl)
         {
-            var ping = new Ping();
             // Sets the TTL with fragmentation disallowed; each call raises the TTL by one to reach
             // the next hop.
             var pingOptions = new PingOptions(ttl, true);
@@ -114,7 +118,10 @@ namespace SelreVik.ModStation.Background.TraceRoute
 
             PingReply reply = null;
             // Each hop waits up to 10000 ms for a reply.
-            reply = ping.Send(hostNameOrAddress, 10000, buffer, pingOptions);
+            using (var ping = new Ping())
+            {
+                reply = ping.Send(hostNameOrAddress, 10000, buffer, pingOptions);
+            }
 
             var result = new List<IPAddress>();
 
@@ -128,8 +135,11 @@ namespace SelreVik.ModStation.Background.TraceRoute
                 {
                     result.Add(reply.Address);
                 }
-                var r = this.Resolve(hostNameOrAddress, ttl + 1);
-                result.AddRange(r);
+                if (ttl < MaximumHops)
+                {
+                    var r = this.Resolve(hostNameOrAddress, ttl + 1);
+                    result.AddRange(r);
+                }
             }
             else
             {

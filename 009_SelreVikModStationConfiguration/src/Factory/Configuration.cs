@@ -34,8 +34,8 @@ namespace SelreVik.ModStation.Configuration.Factory
         }
 
         /// <summary>
-        /// Reverse conversion writes only version, name, kind, items, paths and patches; releases,
-        /// localizations, transactions, additions, hash rules and Enabled are not carried back.
+        /// Reverse conversion writes only version, name, kind, enabled, items, paths and patches;
+        /// releases, localizations, transactions, additions and hash rules are not carried back.
         /// </summary>
         public static Model.Raw.Configuration Generate(Model.Configuration configuration)
         {
@@ -44,6 +44,7 @@ namespace SelreVik.ModStation.Configuration.Factory
                 Version = configuration.Version,
                 Name    = configuration.Name,
                 Kind    = configuration.Kind,
+                Enabled = Dravaza.Factory.Attribute.Boolean.Generate(configuration.Enabled),
                 Items   = Factory.Items.Generate(configuration.Items),
                 Paths   = Factory.Paths.Generate(configuration.Paths),
                 Patches = Factory.Patches.Generate(configuration.Patches),

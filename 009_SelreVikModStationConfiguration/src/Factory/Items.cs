@@ -49,6 +49,7 @@ namespace SelreVik.ModStation.Configuration.Factory
                     {
                         Kind    = item.Kind,
                         Name    = item.Name,
+                        Enabled = Dravaza.Factory.Attribute.Boolean.Generate(item.Enabled),
                         Items   = Factory.Items.Generate(item.Items),
                         Paths   = Factory.Paths.Generate(item.Paths),
                         Patches = Factory.Patches.Generate(item.Patches),

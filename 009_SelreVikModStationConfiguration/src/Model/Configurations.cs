@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Model = SelreVik.ModStation.Configuration.Model;
 using Raw = SelreVik.ModStation.Configuration.Model.Raw;
 
@@ -68,13 +69,13 @@ namespace SelreVik.ModStation.Configuration.Model
         }
 
         /// <summary>
-        /// Compares against a downloaded index. A different count, or any version that is missing
-        /// or does not match, means the two differ. Count plus containment makes duplicate versions
-        /// in the raw list count as different.
+        /// Compares against a downloaded index. A different count of entries or of distinct
+        /// versions, or any version that is missing or does not match, means the two differ, so a
+        /// version listed twice counts as different.
         /// </summary>
         public bool IsDifferent(Raw.Configurations configurations)
         {
-            if(Count != configurations.Count)
+            if(Count != configurations.Count || Count != configurations.Select(configuration => configuration?.Version).Distinct().Count())
             {
                 return true;
             }

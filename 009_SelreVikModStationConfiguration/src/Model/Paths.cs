@@ -41,15 +41,14 @@ namespace SelreVik.ModStation.Configuration.Model
         }
 
         /// <summary>
-        /// Add does not always append to the realm's own list.
+        /// Appends to the realm's own list, which is created on its first path.
         /// </summary>
         public void Add(string realm, string path)
         {
-            // The lookup falls back to the any-realm list. A new realm-specific list is only
-            // created when neither the realm nor any-realm exists, so a path added for "EU" may
-            // land in the any-realm list.
-            var list = this[realm];
-            if(list == null)
+            // Looked up without the indexer's fallback, so a path for "EU" never lands in the
+            // any-realm list.
+            List<string> list;
+            if(!Items.TryGetValue(realm ?? AnyRealm, out list))
             {
                 list = new List<string>();
                 Items.Add(realm ?? AnyRealm, list);

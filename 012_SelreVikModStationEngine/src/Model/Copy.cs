@@ -43,7 +43,7 @@ namespace SelreVik.ModStation.Engine.Model
                     }
                     else
                     {
-                        throw new FileNotFoundException(message, this.Path);
+                        throw new FileNotFoundException(message, this.From);
                     }
                 }
                 catch(Exception exception)

@@ -39,10 +39,19 @@ namespace SelreVik.ModStation.Tests.CAT
         [Fact]
         public void LogReportIsRegisteredAndItsPackUploaded()
         {
-            Logger.Log("A line of the log");
             var model = global::Dravaza.CAT.Factory.Log.ModStation.SelreVik.Generate("SendLog", 0, new[] { MadeUpClient("EU", false), MadeUpClient("RU", true) });
 
-            var metrics = Logger.Pack(out string path);
+            // The Sender packs while its worker holds the log open.
+            global::Dravaza.Logging.Metrics metrics;
+            string path;
+            using (new Logger.Buffered())
+            {
+                Logger.Log("A line of the log");
+                metrics = Logger.Pack(out path);
+            }
+            using (var pack = System.IO.Compression.ZipFile.OpenRead(path))
+            using (var log = new StreamReader(pack.Entries.Single().Open()))
+                Assert.Contains("A line of the log", log.ReadToEnd());
             model.event_hash = metrics.HashCode.ToString();
             global::Dravaza.CAT.Web.Host.Registration.Response response;
             using (var host = global::Dravaza.CAT.Web.Factory.Registration.Generate())

@@ -70,6 +70,11 @@ namespace SelreVik.ModStation.Tests.Configuration
             Assert.Equal(8, configurations["0.7.3.1"].Transactions.Count);
             Assert.Equal("0.7.2.1", configurations["0.7.3.1"].Transactions.From);
 
+            // Saved back, a switched-off item stays off.
+            configurations["0.7.3.1"].Find("Crosshair.Dot").Enabled = false;
+            Storage.Configurations.Serialize(configurations);
+            Assert.False(Storage.Configurations.Deserialize()["0.7.3.1"].Find("Crosshair.Dot").Enabled);
+
             var index = Storage.Raw.Storage.Cache.File.AbsolutePath(".Configurations");
             File.WriteAllText(index, File.ReadAllText(index).Replace("\"0.7.3.1\" Transactions=\"8\"", "\"0.7.3.1\" Transactions=\"9\""));
             Assert.Throws<ModStation.Configuration.CountBroken>(() => Storage.Configurations.Deserialize());
@@ -100,6 +105,29 @@ namespace SelreVik.ModStation.Tests.Configuration
                 index[1].Releases[1].ReleaseDate = new DateTime(2019, 6, 1, 0, 0, 0, DateTimeKind.Utc);
                 Assert.True(configurations.IsDifferent(index));
             }
+        }
+
+        [Fact]
+        public void ARealmsOwnPathsLeaveTheOthersTheirFallback()
+        {
+            var paths = ModStation.Configuration.Factory.Paths.Generate(new[] { new Raw.Path { Value = "any.zip" }, new Raw.Path { Realm = "RU", Value = "ru.zip" } });
+
+            Assert.Equal(new[] { "ru.zip" }, paths["RU"]);
+            Assert.Equal(new[] { "any.zip" }, paths["EU"]);
+        }
+
+        [Fact]
+        public void RawItemsCloneWhole()
+        {
+            var item = new Raw.Item { Name = "UI.Clock", Enabled = "False", Patches = new System.Collections.Generic.List<Raw.Patch> { new Raw.Patch { Value = "Patches/UI.Clock.xml" } } };
+            var clone = (Raw.Item)item.Clone();
+            Assert.Equal(item, clone);
+            Assert.Equal("False", clone.Enabled);
+            Assert.IsType<Raw.Patch>(clone.Patches[0]);
+
+            // An entry read without Localization elements.
+            var localizations = new Raw.Localizations { new Raw.Localizations.Item { Name = "UI.Clock" } };
+            Assert.Equal(localizations, localizations.Clone());
         }
 
         [Fact]

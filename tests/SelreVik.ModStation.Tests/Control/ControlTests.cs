@@ -62,7 +62,8 @@ namespace SelreVik.ModStation.Tests.Control
             items.Insert(1, d);
             items.Remove(c);
             items.Move(0, 2);
-            Assert.Equal(new[] { "d", "b", "a" }, mirror.Select(item => item.Key));
+            items[2] = new Model.ImageItem("e");
+            Assert.Equal(new[] { "d", "b", "e" }, mirror.Select(item => item.Key));
             Assert.Equal("b", mirror.Active.Key);
 
             var changed = new List<string>();

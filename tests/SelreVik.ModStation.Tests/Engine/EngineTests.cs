@@ -186,6 +186,8 @@ namespace SelreVik.ModStation.Tests.Engine
             Step.Move.Generate(from, Root + "/c/moved.txt", 2, 0, null, CancellationToken.None).Execute().Wait();
             Assert.False(File.Exists(from));
             Assert.Equal("new", File.ReadAllText(Root + "/c/moved.txt"));
+            Step.Move.Generate(Root + "/c/moved.txt", Root + "/c/./moved.txt", 2, 0, null, CancellationToken.None).Execute().Wait();
+            Assert.Equal("new", File.ReadAllText(Root + "/c/moved.txt"));
 
             Step.Remove.Generate(null, to, 3, null, CancellationToken.None).Execute().Wait();
             Step.Remove.Generate(null, Root + "/c", 4, null, CancellationToken.None).Execute().Wait();

@@ -25,6 +25,9 @@ namespace SelreVik.ModStation.Configuration.Model.Raw
             var result = new Configuration
             {
                 Version = Version,
+                Kind = Kind,
+                Name = Name,
+                Enabled = Enabled,
                 HashCodeRules = this.Clone(HashCodeRules),
                 Items = this.Clone(Items),
                 Paths = this.Clone(Paths),

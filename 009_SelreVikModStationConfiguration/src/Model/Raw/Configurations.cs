@@ -127,8 +127,8 @@ namespace SelreVik.ModStation.Configuration.Model.Raw
 
             public override int GetHashCode()
             {
-                // Throws when Realm is null.
-                return Realm.GetHashCode() ^ ReleaseDate.GetHashCode();
+                // A null Realm contributes int.MaxValue, as Equals allows it.
+                return (Realm?.GetHashCode() ?? int.MaxValue) ^ ReleaseDate.GetHashCode();
             }
         }
 

@@ -41,6 +41,7 @@ namespace SelreVik.ModStation.Configuration.Model.Raw
             {
                 Kind    = this.Kind,
                 Name    = this.Name,
+                Enabled = this.Enabled,
                 Items   = this.Clone(this.Items),
                 Paths   = this.Clone(this.Paths),
                 Patches = this.Clone(this.Patches),

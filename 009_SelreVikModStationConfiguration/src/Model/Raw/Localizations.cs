@@ -116,14 +116,18 @@ namespace SelreVik.ModStation.Configuration.Model.Raw
             public List<Localization> Localizations { get; set; }
  
             /// <summary>
-            /// Needs Localizations to be non-null.
+            /// A null Localizations list, as read from an entry with none, stays null.
             /// </summary>
             public object Clone()
             {
-                var localizations = new List<Localization>();
-                foreach(var localization in Localizations)
+                List<Localization> localizations = null;
+                if(Localizations != null)
                 {
-                    localizations.Add((Localization) localization.Clone());
+                    localizations = new List<Localization>();
+                    foreach(var localization in Localizations)
+                    {
+                        localizations.Add((Localization) localization.Clone());
+                    }
                 }
 
                 return new Item()
@@ -181,13 +185,13 @@ namespace SelreVik.ModStation.Configuration.Model.Raw
                     return false;
                 }
 
-                // Throws if either Localizations list is null.
-                if(o.Localizations.Count != Localizations.Count)
+                // A null Localizations list counts as empty.
+                if((o.Localizations?.Count ?? 0) != (Localizations?.Count ?? 0))
                 {
                     return false;
                 }
 
-                for(int i = 0; i < Localizations.Count; i++)
+                for(int i = 0; i < (Localizations?.Count ?? 0); i++)
                 {
                     if(!Localizations[i].Equals(o.Localizations[i]))
                     {
@@ -201,7 +205,7 @@ namespace SelreVik.ModStation.Configuration.Model.Raw
             public override int GetHashCode()
             {
                 int result = (Name?.GetHashCode() ?? int.MaxValue) ^ (Url?.GetHashCode() ?? int.MaxValue) ^ (Movie?.GetHashCode() ?? int.MaxValue) ^ (Author?.GetHashCode() ?? int.MaxValue) ^ (Preview?.GetHashCode() ?? int.MaxValue);
-                // A null Localizations list is allowed here, unlike in Equals and Clone.
+                // A null Localizations list is allowed here, as in Equals and Clone.
                 if(Localizations != null)
                 {
                     foreach(var entry in Localizations)
