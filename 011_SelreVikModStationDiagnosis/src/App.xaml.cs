@@ -10,8 +10,9 @@ namespace SelreVik.ModStation.Diagnosis
     {
         private void AppStartup(object sender, StartupEventArgs e)
         {
-            // Initialize
-            Initialize();
+            // Initialize; a second copy stops here.
+            if (!Initialize())
+                return;
             // Start
             var window = Diagnosis.MainWindow.Factory.View(Storage.Deserialize());
             // The window is shown before the first command-line argument is processed.
@@ -20,17 +21,22 @@ namespace SelreVik.ModStation.Diagnosis
             Settings.Commands.Argument.Process(e.Args.FirstOrDefault());
         }
         /// <summary>
-        /// State is saved before Uninitialize, while the application is still initialized.
+        /// State is saved before Uninitialize, while the application is still initialized; a copy
+        /// that ended at the start has none to save.
         /// </summary>
         private void AppExit(object sender, ExitEventArgs e)
         {
             // State
-            Storage.Serialize(Context.View.Model);
+            if (Context.View != null)
+                Storage.Serialize(Context.View.Model);
             // Uninitialize
             Uninitialize();
         }
 
-        private void Initialize()
+        /// <summary>
+        /// False when another copy is running: it is switched to and this one shuts down.
+        /// </summary>
+        private bool Initialize()
         {
             // Localization
             Language.Languages = new System.Collections.Generic.List<Dravaza.Application.Model.Language>()
@@ -60,7 +66,10 @@ namespace SelreVik.ModStation.Diagnosis
                 Dravaza.Application.Process.SwitchTo(process);
                 Dravaza.Logger.Log($"The Apllication is already running. Shutdown");
                 System.Windows.Application.Current?.Shutdown();
+                return false;
             }
+
+            return true;
         }
         /// <summary>
         /// RunOnClose is started last, after Close is logged.

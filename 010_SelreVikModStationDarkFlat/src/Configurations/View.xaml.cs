@@ -31,24 +31,25 @@ namespace SelreVik.ModStation.DarkFlat.Configurations
 				// time.
 				lock (this)
 				{
-					if (this.model != value)
-					{
-						this.model = value;
+					if (this.model == value)
+						return;
 
-						var app = System.Windows.Application.Current;
-						// With no running Application, the model is still stored but ModelChanged
-						// is not raised.
-						if (app == null)
-							return;
-
-						// Invoke runs the handlers synchronously on the UI thread while the lock
-						// is still held. The setter returns only after they finish.
-						app.Dispatcher.Invoke(() =>
-						{
-							this.ModelChanged?.Invoke(this, value);
-						});
-					}
+					this.model = value;
 				}
+
+				var app = System.Windows.Application.Current;
+				// With no running Application, the model is still stored but ModelChanged is not
+				// raised.
+				if (app == null)
+					return;
+
+				// Invoke runs the handlers synchronously on the UI thread once the lock is released,
+				// so a UI-thread setter never waits on a worker that waits for the UI thread. The
+				// setter returns only after they finish.
+				app.Dispatcher.Invoke(() =>
+				{
+					this.ModelChanged?.Invoke(this, value);
+				});
 			}
 		}
 

@@ -311,9 +311,9 @@ namespace SelreVik.ModStation.Modification.Model
                 return false;
             }
 
-            // Equality by hash only: two different sets with colliding XOR hashes count as a
-            // match.
-            return this.GetHashCode() == modifications.GetHashCode();
+            // The same modifications, compared one by one after the hash, so different sets with
+            // colliding XOR hashes do not match.
+            return this.Equals(modifications);
         }
 
         /// <summary>
@@ -340,7 +340,7 @@ namespace SelreVik.ModStation.Modification.Model
                 return false;
             }
 
-            return GetHashCode() == to.GetHashCode();
+            return GetHashCode() == to.GetHashCode() && SetEquals(to);
         }
 
         public override int GetHashCode()

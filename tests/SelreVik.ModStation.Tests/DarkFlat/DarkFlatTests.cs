@@ -62,6 +62,10 @@ namespace SelreVik.ModStation.Tests.DarkFlat
 
                 Assert.Equal("+1 -2 ", viewModel.Metrics);
                 Assert.Equal(Install.Model.States.Update, viewModel.Action);
+
+                status.Metrics = null;
+                Assert.Equal(string.Empty, viewModel.Metrics);
+                Assert.Equal(Install.Model.States.UpToDate, viewModel.Action);
             }
             finally
             {
@@ -84,6 +88,11 @@ namespace SelreVik.ModStation.Tests.DarkFlat
             Assert.StartsWith("2 (", view.Total);
             Assert.Equal("gui/a.xml (10/11)", Assert.Single(view.ModifiedFiles).Title);
             Assert.Equal("gui/b.xml (5)", Assert.Single(view.UnidentifiedFiles).Title);
+
+            // A set with no file data lists its items and no files.
+            Installed.Factory.Build(view, configuration, new ModStation.Modification.Model.Modifications { Modifications.Generate(Raw("A")).Single() });
+            Assert.StartsWith("1 (0 ", view.Total);
+            Assert.Empty(view.ModifiedFiles);
         }
     }
 }

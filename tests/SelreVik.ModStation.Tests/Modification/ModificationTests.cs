@@ -76,6 +76,10 @@ namespace SelreVik.ModStation.Tests.Modification
 
             var remove = Install.Factory.State(Factory.Generate(), installed, Rules, Names);
             Assert.Equal(new object[] { States.Remove, 2L }, new object[] { remove.State, remove.Remove });
+
+            // A package of 1;3;3 hashes as one of 1 under XOR, yet it is a change.
+            var colliding = Factory.Generate(new List<RawModification> { Raw("A", null, "1;3;3"), Raw("B", null, "2") });
+            Assert.Equal(States.Update, Install.Factory.State(colliding, installed, Rules, Names).State);
         }
 
         [Fact]

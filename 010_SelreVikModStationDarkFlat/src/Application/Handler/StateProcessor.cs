@@ -53,11 +53,12 @@ namespace SelreVik.ModStation.DarkFlat.Application.Handler
                 if ( view != value )
                 {
                     // The old view is unsubscribed before the swap, and the new view's current
-                    // state is processed at once.
+                    // state is processed at once; a null view (Dispose) has none.
                     Unsubscribe( view );
                     view = value;
                     Subscribe( view );
-                    Process( );
+                    if ( view != null )
+                        Process( );
                 }
             }
         }

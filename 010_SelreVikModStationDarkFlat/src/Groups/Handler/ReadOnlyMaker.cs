@@ -9,9 +9,10 @@ namespace SelreVik.ModStation.DarkFlat.Groups.Handler
       public void Dispose()
       {
          // Clearing Clients also clears Client through its setter, which detaches the container
-         // handler. Clearing View detaches ViewModelChanged.
+         // handler. Clearing View and Modifications detaches ViewModelChanged and StateChanged.
          this.Clients = null;
          this.View = null;
+         this.Modifications = null;
       }
 
       public ViewModel ViewModel

@@ -58,10 +58,10 @@ namespace SelreVik.ModStation.DarkFlat.MainWindow.Buttons
         private void OnUnloaded(object sender, RoutedEventArgs e)
         {
             // Unsubscribing on unload stops the window's event from keeping this view alive and
-            // updating it after removal.
-            if (Window != null)
+            // updating it after removal; the handler still holds the window it was loaded in.
+            if (Handler.Window != null)
             {
-                Window.StateChanged -= OnWindowStateChanged;
+                Handler.Window.StateChanged -= OnWindowStateChanged;
             }
 
             Handler.Window = null;

@@ -131,11 +131,12 @@ namespace SelreVik.ModStation.DarkFlat.Modifications.Handler
         {
             try
             {
-                // Any exception raised while switching to Install is discarded.
+                // An exception raised while switching to Install is logged and not rethrown.
                 View.State = States.Install;
             }
-            catch (Exception)
+            catch (Exception exception)
             {
+                Dravaza.Logger.Log(new ApplicationException("ModificationsInstall failed", exception));
             }
         }
     }

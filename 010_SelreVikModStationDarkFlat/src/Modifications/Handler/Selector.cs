@@ -21,6 +21,13 @@ namespace SelreVik.ModStation.DarkFlat.Modifications.Handler
 
       public void Dispose()
       {
+         Dravaza.Application.Language.NameChanged -= this.OnLanguageChanged;
+         Context.View.Configurations.StateChanged -= this.OnConfigurationsStateChanged;
+         Context.View.Modifications.ModelChanged -= this.OnModelChanged;
+         Context.View.Modifications.Groups.ActiveChanged -= this.OnGroupChanged;
+
+         Context.View.Clients.ActiveChanged -= this.OnClientChanged;
+         this.Unsubscribe(this.client);
       }
 
       private SelreVik.ModStation.Engine.Model.Modifications Model

@@ -8,6 +8,7 @@ namespace SelreVik.ModStation.DarkFlat.Modifications.Handler
    {
       public void Dispose()
       {
+         this.View = null;
       }
 
       public View View
@@ -21,11 +22,13 @@ namespace SelreVik.ModStation.DarkFlat.Modifications.Handler
             if (this.view != value)
             {
                // Order matters: detach the old view, swap, attach the new one, then compute at
-               // once. The new view then shows a current state without waiting for an event.
+               // once. The new view then shows a current state without waiting for an event; a
+               // null view (detached) has none.
                this.Unsubscribe(this.view);
                this.view = value;
                this.Subscribe(this.view);
-               this.Update();
+               if (this.view != null)
+                  this.Update();
             }
          }
       }

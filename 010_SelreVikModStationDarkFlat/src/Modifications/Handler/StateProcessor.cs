@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using SelreVik.ModStation.DarkFlat.Configurations;
 using SelreVik.ModStation.Engine.Model;
 using States = SelreVik.ModStation.Background.Modifications.Model.States;
@@ -109,7 +110,8 @@ namespace SelreVik.ModStation.DarkFlat.Modifications.Handler
                     break;
 
                 case States.Install:
-                    var clientNames = new HashSet<string>(Configurations?.Model?.Keys);
+                    // Without configurations the set is empty.
+                    var clientNames = new HashSet<string>(Configurations?.Model?.Keys ?? Enumerable.Empty<string>());
                     Storage.Install(Client, clientNames, Model, DownloadProgress);
                     break;
 

@@ -111,7 +111,8 @@ namespace SelreVik.ModStation.DarkFlat.Modifications.Installed
         {
             public static void Build(Installed.ViewModel viewModel, Modification.Model.Modifications modifications, HashCodeRules hashCodeRules)
             {
-                if (viewModel != null && modifications != null && hashCodeRules != null)
+                // Without actual file data there is nothing to list.
+                if (viewModel != null && modifications?.Files?.Actual != null && hashCodeRules != null)
                     foreach (var item in modifications.Files.Actual)
                     {
                         var name = item.Key;

@@ -69,7 +69,8 @@ namespace SelreVik.ModStation.DarkFlat.Modifications.Status
 
         private void OnMetricsChanged(object sender, Modification.Install.Model e)
         {
-            Metrics = Logger.Generate(e);
+            // Null metrics read as no changes, matching the UpToDate action below.
+            Metrics = Logger.Generate(e ?? new Modification.Install.Model());
             Action  = e  != null
                         ? e.State
                         : Modification.Install.Model.States.UpToDate;

@@ -54,9 +54,10 @@ namespace SelreVik.ModStation.Diagnosis.MainWindow.Buttons
 
         private void OnUnloaded( object sender, RoutedEventArgs e )
         {
-            if ( Window != null )
+            // The handler still holds the window it was loaded in, after the panel has left it.
+            if ( Handler.Window != null )
             {
-                Window.StateChanged -= OnWindowStateChanged;
+                Handler.Window.StateChanged -= OnWindowStateChanged;
             }
 
             Handler.Window = null;

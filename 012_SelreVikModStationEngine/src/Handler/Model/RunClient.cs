@@ -90,9 +90,15 @@ namespace SelreVik.ModStation.Engine.Handler.Model
                 {
                     Application.Current?.Shutdown();
                 }
+                else
+                {
+                    // Nothing started, so a later Play may try again.
+                    IsClientAlreadyRunning = false;
+                }
             }
             catch(Exception exception)
             {
+                IsClientAlreadyRunning = false;
                 Logger.Log(new ApplicationException("StartClient failed", exception));
             }
         }
@@ -108,6 +114,7 @@ namespace SelreVik.ModStation.Engine.Handler.Model
             }
             catch(Exception exception)
             {
+                IsClientAlreadyRunning = false;
                 Logger.Log(new ApplicationException("SwitchToClient failed", exception));
             }
         }

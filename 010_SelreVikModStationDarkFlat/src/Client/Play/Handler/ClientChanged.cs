@@ -21,7 +21,12 @@ namespace SelreVik.ModStation.DarkFlat.Client.Play.Handler
 		}
 
 		public void Dispose()
-		{ }
+		{
+			Language.CultureChanged -= OnCultureChanged;
+			Context.View.Clients.ActiveChanged -= OnClientChanged;
+			Context.View.Configurations.StateChanged -= OnConfigurationsStateChanged;
+			Unsubscribe(View.Model);
+		}
 
 		public View View { get; set; }
 
